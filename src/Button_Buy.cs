@@ -1,0 +1,99 @@
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+[System.Serializable]
+public class Button_Buy : MonoBehaviour {
+	private float defaultScale;
+	private bool Enabled;
+	private bool MaxLevel;
+	
+	public virtual void Start () {
+		defaultScale = transform.localScale.x;
+	}
+	
+	public virtual void Update () {
+		// The ListInt bound is checked first, so the price lookup never indexes past the table. A
+		// SelectedUpgrade of 0 means nothing unlocked is selected.
+		if ((ListOfUpgrades.ListInt < ListOfUpgrades.UpgradePrices.Length) && (PlayerPrefs.GetInt("Coins") >= ListOfUpgrades.UpgradePrices[ListOfUpgrades.ListInt]) && (ListOfUpgrades.SelectedUpgrade != 0))
+			Enabled = true;
+		else
+			Enabled = false;
+		// Level 3 is the cap. The key is "Upgrade" plus the number, e.g. "Upgrade2".
+		if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", ListOfUpgrades.SelectedUpgrade)) == 3)
+			MaxLevel = true;
+		else
+			MaxLevel = false;
+		if (!Enabled)
+			renderer.material.mainTextureOffset = new Vector2(0.75f,1);
+		else
+		{
+			// The max-level look overrides the enabled look only. A disabled button keeps the 0.75
+			// offset even at max.
+			renderer.material.mainTextureOffset = new Vector2(0,1);
+			if (MaxLevel)
+				renderer.material.mainTextureOffset = new Vector2(0.375f,1);
+		}
+	}
+	
+	public virtual void OnMouseOver () {
+		// At max level, hover and exit leave scale and texture unchanged.
+		if (!MaxLevel)
+		{
+			float b = (defaultScale * 1.1f);
+			Vector3 a = transform.localScale;
+			float f;
+			Vector3 e;
+			float d;
+			a.x = d = b;
+			Vector3 c;
+			transform.localScale = c = a;
+			f = (defaultScale * 1.1f);
+			e = transform.localScale;
+			float h1;
+			e.y = h1 = f;
+			Vector3 g;
+			transform.localScale = g = e;
+			if (Enabled && !MaxLevel)
+				renderer.material.mainTextureOffset = new Vector2(0.125f,1);
+			if (GetComponent(typeof(Animation)) != null)
+				animation.Play("over");
+		}
+	}
+	
+	public virtual void OnMouseExit () {
+		if (!MaxLevel)
+		{
+			float b = defaultScale;
+			Vector3 a = transform.localScale;
+			float f;
+			Vector3 e;
+			float d;
+			a.x = d = b;
+			Vector3 c;
+			transform.localScale = c = a;
+			f = defaultScale;
+			e = transform.localScale;
+			float h1;
+			e.y = h1 = f;
+			Vector3 g;
+			transform.localScale = g = e;
+			if (Enabled && !MaxLevel)
+				renderer.material.mainTextureOffset = new Vector2(0,1);
+			if (GetComponent(typeof(Animation)) != null)
+				animation.Play("out");
+		}
+	}
+	
+	public virtual void OnMouseDown () {
+		if (!MaxLevel && Enabled)
+		{
+			PlayerPrefs.SetInt(RuntimeServices.op_Addition("Upgrade", ListOfUpgrades.SelectedUpgrade), PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", ListOfUpgrades.SelectedUpgrade)) + 1);
+			// ListInt is refreshed only in ListOfUpgrades.Update, so on this click it still points
+			// at the price of the level being bought.
+			PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") - ListOfUpgrades.UpgradePrices[ListOfUpgrades.ListInt]);
+		}
+	}
+	
+	public virtual void Main () {
+	}
+}

@@ -1,0 +1,102 @@
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+[System.Serializable]
+public class Button_Upgrade : MonoBehaviour {
+	public int UpgradeNumber = 1;
+	private float defaultScale;
+	private bool UpgradeUnocked;
+	private bool UpgradeMaxed;
+	public GameObject LevelTxt;
+	public GameObject UpgradeIcon;
+	public GameObject LockIcon;
+	public GameObject AvailableMarker;
+	
+	public virtual void Start () {
+		// A level above 0 means unlocked. Locked buttons lose the upgrade icon and marker, and
+		// unlocked ones lose the lock.
+		if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", UpgradeNumber)) > 0)
+		{
+			UpgradeUnocked = true;
+			Destroy(LockIcon, 0f);
+		}
+		else
+		{
+			Destroy(UpgradeIcon, 0f);
+			Destroy(AvailableMarker, 0f);
+		}
+		defaultScale = transform.localScale.x;
+		// Locked buttons use the 0.75 offset, the same look as a disabled Buy button.
+		if (!UpgradeUnocked)
+			renderer.material.mainTextureOffset = new Vector2(0.75f,1);
+	}
+	
+	public virtual void Update () {
+		// The price index is 2*(n-1)+level; upgrade 3 at level 1 reads index 5, which is 2000. The
+		// level below 3 check keeps the index at or under 12.
+		if (UpgradeUnocked && (PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", UpgradeNumber)) < 3) && (ListOfUpgrades.UpgradePrices[(2 * (UpgradeNumber - 1)) + PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", UpgradeNumber))] > PlayerPrefs.GetInt("Coins")))
+			Destroy(AvailableMarker, 0f);
+		if (UpgradeMaxed)
+			Destroy(AvailableMarker, 0f);
+		// The UpgradeMaxed guard makes the switch to the max look and "MAX" text happen once.
+		if ((PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", UpgradeNumber)) == 3) && !UpgradeMaxed)
+		{
+			UpgradeMaxed = true;
+			renderer.material.mainTextureOffset = new Vector2(0.375f,1);
+			LevelTxt.GetComponent<TextMesh>().text = "MAX";
+		}
+	}
+	
+	public virtual void OnMouseOver () {
+		float b = (defaultScale * 1.1f);
+		Vector3 a = transform.localScale;
+		float f;
+		Vector3 e;
+		float d;
+		a.x = d = b;
+		Vector3 c;
+		transform.localScale = c = a;
+		f = (defaultScale * 1.1f);
+		e = transform.localScale;
+		float h1;
+		e.y = h1 = f;
+		Vector3 g;
+		transform.localScale = g = e;
+		if (UpgradeUnocked && !UpgradeMaxed)
+			renderer.material.mainTextureOffset = new Vector2(0.125f,1);
+		if (GetComponent(typeof(Animation)) != null)
+			animation.Play("over");
+	}
+	
+	public virtual void OnMouseExit () {
+		float b = defaultScale;
+		Vector3 a = transform.localScale;
+		float f;
+		Vector3 e;
+		float d;
+		a.x = d = b;
+		Vector3 c;
+		transform.localScale = c = a;
+		f = defaultScale;
+		e = transform.localScale;
+		float h1;
+		e.y = h1 = f;
+		Vector3 g;
+		transform.localScale = g = e;
+		if (UpgradeUnocked && !UpgradeMaxed)
+			renderer.material.mainTextureOffset = new Vector2(0,1);
+		if (GetComponent(typeof(Animation)) != null)
+			animation.Play("out");
+	}
+	
+	public virtual void OnMouseDown () {
+		// Selecting a locked upgrade sets 0, which keeps Button_Buy disabled.
+		if (UpgradeUnocked)
+			ListOfUpgrades.SelectedUpgrade = UpgradeNumber;
+		else
+			ListOfUpgrades.SelectedUpgrade = 0;
+	}
+	
+	public virtual void Main () {
+	}
+}

@@ -1,0 +1,64 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+[Serializable]
+[AddComponentMenu("Scripts/Level/airModeSwitcher")]
+public class airModeSwitcher : MonoBehaviour
+{
+    public bool airMode = false;
+
+    public GameObject AeroBubblePrefab;
+
+    private bool used = false;
+
+    public GameObject Character;
+
+    public virtual void Start()
+    {
+    }
+
+    /// <summary>
+    /// Fires once per zone: the first entering collider sets used, so later entries do nothing. Any
+    /// non-Player collider takes the else branch and switches the character to normal mode.
+    /// </summary>
+    public virtual void OnTriggerEnter(Collider hit)
+    {
+        // Looked up by name on every trigger; a scene without an object named "Character" makes
+        // the GetComponent call below fail.
+        Character = GameObject.Find("Character");
+        if (!used)
+        {
+            if (((Component)hit).gameObject.tag == "Player" && airMode)
+            {
+                ((PlatformerController)Character.GetComponent(typeof(PlatformerController)))
+                        .SwithModeAir();
+                Instantiate(AeroBubblePrefab,
+                            transform.position,
+                            Quaternion.Euler(0, 0, 0));
+                used = true;
+            }
+            else
+            {
+                ((PlatformerController)Character.GetComponent(typeof(PlatformerController)))
+                        .SwithModeNormal();
+                used = true;
+            }
+        }
+    }
+
+    public virtual void OnDrawGizmos()
+    {
+        Gizmos.color = new Color(0, 0, 1, 0.5f);
+        // Draws a cube the size of local scale, so the gizmo matches the zone only when the parent
+        // is unscaled.
+        Gizmos.DrawCube(transform.position, new Vector3(((Component)this).transform
+                                                    .localScale.x, ((Component)this).transform.localScale.y, 
+                                                    ((Component)this).transform.localScale.z));
+    }
+
+    public virtual void Main()
+    {
+    }
+}

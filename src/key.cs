@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class key : MonoBehaviour
+{
+    public GameObject fx_collect;
+
+    public AudioClip Sound_collect;
+
+    public virtual void OnTriggerEnter(Collider hit)
+    {
+        // No collected flag, so repeated entries during the 0.1 s destroy delay play the sound and
+        // effect again; setting HaveKey is harmless to repeat.
+        if (((Component)hit).gameObject.tag == "Player")
+        {
+            AudioSource.PlayClipAtPoint(Sound_collect, ((Component)this).transform.position, levelAttributes.VolSound);
+            levelAttributes.HaveKey = true;
+            UnityEngine.Object.Instantiate(((GameObject)fx_collect), ((Component)this).transform.position, Quaternion.Euler(0, 180, 0));
+            UnityEngine.Object.Destroy(((Component)this).gameObject, 0.1f);
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

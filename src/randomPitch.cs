@@ -1,0 +1,14 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class randomPitch : MonoBehaviour
+{
+	public float Low;
+
+	public float High;
+
+	public virtual void Update()
+	{
+	}
+}

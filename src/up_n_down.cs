@@ -1,0 +1,85 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+[AddComponentMenu("Scripts/Level/Up_n_Down")]
+public class Up_n_Down : MonoBehaviour
+{
+	public float Speed = 1f;
+
+	public float depth = 2f;
+
+	private bool GoDown;
+
+	private float posY;
+
+	public string Tag = "Player";
+
+	/// <summary>
+	/// Speed is multiplied once here, so an Inspector value of 1 means 5 units per second.
+	/// </summary>
+	public virtual void Start()
+	{
+		posY = transform.position.y;
+		Speed *= 5;
+	}
+
+	/// <summary>
+	/// Rebasing posY on entry means the platform can sink a further depth below wherever it
+	/// currently sits.
+	/// </summary>
+	public virtual void OnTriggerEnter(Collider hit)
+	{
+		if (hit.gameObject.tag == Tag)
+		{
+			posY = transform.position.y;
+		}
+	}
+
+	public virtual void Update()
+	{
+		if (GoDown)
+		{
+			if (transform.position.y > (posY - depth))
+			{
+				var y = transform.position.y - Speed * Time.deltaTime;
+				var tempVec3 = transform.position;
+				tempVec3.y = y;
+				transform.position = tempVec3;
+			}
+		}
+
+		if (!GoDown)
+		{
+			if (transform.position.y < posY)
+			{
+				var y = transform.position.y + Speed * Time.deltaTime;
+				var tempVec3 = transform.position;
+				tempVec3.y = y;
+				transform.position = tempVec3;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Parenting the player makes them ride the platform down, and exiting detaches them and lets
+	/// it rise back to posY.
+	/// </summary>
+	public virtual void OnTriggerStay(Collider hit)
+	{
+		if (hit.gameObject.tag == Tag)
+		{
+			GoDown = true;
+			hit.transform.parent = gameObject.transform;
+		}
+	}
+
+	public virtual void OnTriggerExit(Collider hit)
+	{
+		if (hit.gameObject.tag == Tag)
+		{
+			GoDown = false;
+			hit.transform.parent = null;
+		}
+	}
+}
