@@ -29,4 +29,16 @@ CheckString();
 }
 
 }
+
+// Keeps only letters, digits and spaces, then stores the result as the name.
+public virtual void CheckString ()
+{
+for (i = 0; i < StrText1.Length; i++)
+{
+StrText2 = StrText1[i].ToString();
+if (char.IsLetterOrDigit(StrText1[i]) || StrText1[i] == ' ')
+finalString += StrText2;
+}
+enterYourName.UserName = finalString;
+}
 }

@@ -10,5 +10,6 @@ public class randomPitch : MonoBehaviour
 
 	public virtual void Update()
 	{
+		audio.pitch = UnityEngine.Random.Range(Low, High);
 	}
 }

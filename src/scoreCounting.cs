@@ -12,7 +12,7 @@ public class scoreCounting : MonoBehaviour
 	private float countSpeed = 3;	
 	
 	
-	public override void Start ()
+	public virtual void Start ()
 	{
 		// Later flags override earlier ones, so CountScore wins if several are set.
 		if (TotalScore)
@@ -28,7 +28,7 @@ public class scoreCounting : MonoBehaviour
 	}
 	
 	
-	public override void Update ()
+	public virtual void Update ()
 	{
 		// Increments are per frame, not scaled by time, so counting speed follows frame rate.
 		if (levelAttributes.levelFinished == true && TotalScore == true)
@@ -61,5 +61,5 @@ public class scoreCounting : MonoBehaviour
 		}
 	}
 	
-	public override void Main (){}
+	public virtual void Main (){}
 }

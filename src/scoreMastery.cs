@@ -11,9 +11,9 @@ public class scoreMastery : MonoBehaviour
 	/// </summary>
 	private bool CheckScore = true;
 
-	public override void Update()
+	public virtual void Update()
 	{
 	}
 	
-	public override void Main (){}
+	public virtual void Main (){}
 }

@@ -5,12 +5,12 @@ public class scoreScreen : MonoBehaviour
 {
 	private bool finished;
 	
-	public override void Start()
+	public virtual void Start()
 	{
 		gameObject.name = "ScoreScreen";
 	}
 
-	public override void Update()
+	public virtual void Update()
 	{
 		// The finished flag makes the animation start only once, not every frame after the level
 		// ends.
@@ -21,5 +21,5 @@ public class scoreScreen : MonoBehaviour
 		}		
 	}
 
-	public override void Main (){}
+	public virtual void Main (){}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 [System.Serializable]
-public class BoosterShop : MonoBehaviour
+public class shop : MonoBehaviour
 {
 	/// <summary>
 	/// The three booster arrays share indexes; index 0 is a blank, free entry.
@@ -29,7 +29,7 @@ public class BoosterShop : MonoBehaviour
 	static public bool Booster2;
 	static public bool Booster3;
 
-	public BoosterShop()
+	public shop()
 	{
 			showScreen = true;
 			}

@@ -1,0 +1,43 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>The tests' small share of the host: a clean engine, frames, and prefabs with components.</summary>
+static class Scene
+{
+	/// <summary>A clean engine with the level loaded.</summary>
+	public static void New(string level = "")
+	{
+		Engine.Reset();
+		Application.LoadLevel(level);
+		Engine.Frame(0);
+	}
+
+	public static GameObject Make(string name, Action<GameObject> setup) { return Level.Make(name, Vector3.zero, setup); }
+
+	public static T Add<T>(string name, Action<T> set = null) where T : Component
+	{
+		T made = null;
+		Make(name, go => { made = go.AddComponent<T>(); set?.Invoke(made); });
+		return made;
+	}
+
+	public static GameObject Prefab(string name, params Type[] components)
+	{
+		GameObject go = Engine.Prefab(name);
+		foreach (Type t in components)
+			go.AddComponent(t);
+		return go;
+	}
+
+	/// <summary>Frames at 50 a second.</summary>
+	public static void Run(float seconds)
+	{
+		for (int i = 0; i < Math.Round(seconds * 50); i++)
+			Engine.Frame(0.02f);
+	}
+
+	public static string Text(GameObject go) { return go.GetComponent<TextMesh>().text; }
+}
