@@ -29,11 +29,9 @@ public static class Level
 			animation.AddClip(new AnimationClip(length), clip);
 	}
 
-	/// <summary>Loads the level and builds it; returns the character.</summary>
-	public static GameObject Build(string level = "Level_01")
+	/// <summary>Builds the loaded level; returns the character.</summary>
+	public static GameObject Build()
 	{
-		Application.LoadLevel(level);
-		Engine.Frame(0);
 		GameObject fx = Engine.Prefab("fx");
 		Make("SpawnPoint", Vector3.zero, go => go.AddComponent<SpamnpointGizmo>());
 		GameObject mesh = null;

@@ -29,6 +29,8 @@ public static class Program
 		times.RemoveAt(0);
 
 		Engine.Reset();
+		Application.LoadLevel("Level_01");
+		Engine.Frame(0);
 		GameObject character = Level.Build();
 		GameObject spawnPoint = GameObject.Find("SpawnPoint");
 		HashSet<GameObject> reached = new HashSet<GameObject>();

@@ -6,7 +6,7 @@ public class RunTests
 	[Fact]
 	public void RunningScoresTheDistanceFromTheSpawnPoint()
 	{
-		Engine.Reset();
+		Scene.New("Level_01");
 		GameObject character = Level.Build();
 		System.Collections.Generic.HashSet<GameObject> reached = new System.Collections.Generic.HashSet<GameObject>();
 		for (int i = 0; i < 500; i++)

@@ -1,16 +1,28 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The tests' small share of the host: a clean engine, frames, and prefabs with components.</summary>
+/// <summary>The tests' small share of the host: a clean engine and scripts, frames, prefabs.</summary>
 static class Scene
 {
-	/// <summary>A clean engine with the level loaded.</summary>
+	/// <summary>The scripts' statics as the game starts with them.</summary>
+	static readonly List<(FieldInfo field, object value)> statics = typeof(Player).Assembly.GetTypes()
+		.Where(t => !t.ContainsGenericParameters)
+		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Where(f => !f.IsLiteral && !f.IsInitOnly)
+		.Select(f => (f, f.GetValue(null))).ToList();
+
+	/// <summary>A clean engine with the level loaded, and the scripts' statics as at start.</summary>
 	public static void New(string level = "")
 	{
 		Engine.Reset();
+		foreach ((FieldInfo field, object value) s in statics)
+			s.field.SetValue(null, s.value);
 		Application.LoadLevel(level);
 		Engine.Frame(0);
 	}
