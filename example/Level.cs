@@ -51,7 +51,12 @@ public static class Level
 			controller.mesh = controller.animatedMesh = mesh;
 		});
 		Make("MainCamera", Vector3.zero, go => { go.AddComponent<Camera>(); go.AddComponent<SmoothFollow>(); });
-		Make("levelAttributes", new Vector3(100000, -100, 0), go => go.AddComponent<levelAttributes>());
+		Make("levelAttributes", new Vector3(100000, -100, 0), go =>
+		{
+			levelAttributes level = go.AddComponent<levelAttributes>();
+			level.ScoreScreen = Engine.Prefab("ScoreScreen");
+			level.PauseScreen = Engine.Prefab("PauseScreen");
+		});
 		Make("Module", Vector3.zero, go => go.AddComponent<module>());
 		foreach (string tag in Templates)
 			Make(tag, new Vector3(0, -100, 0), go => { go.tag = tag; go.AddComponent<module>(); });

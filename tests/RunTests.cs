@@ -6,28 +6,11 @@ using Xunit;
 /// <summary>Jobs 7-9: running, the endless track, flying.</summary>
 public class RunTests
 {
-	static GameObject character;
-	static readonly HashSet<GameObject> reached = new HashSet<GameObject>();
+	static GameObject character { get { return Scene.Character; } }
 
-	/// <summary>Level_01 as the example builds it, with the prefs set first.</summary>
-	static void Start(params (string key, int value)[] prefs)
-	{
-		Scene.New("Level_01");
-		foreach ((string key, int value) p in prefs)
-			PlayerPrefs.SetInt(p.key, p.value);
-		character = Level.Build();
-		reached.Clear();
-	}
+	static void Start(params (string key, int value)[] prefs) { Scene.Level01(prefs); }
 
-	/// <summary>Frames at 50 a second with the example's physics.</summary>
-	static void Play(float seconds)
-	{
-		for (int i = 0; i < System.Math.Round(seconds * 50); i++)
-		{
-			Engine.Frame(0.02f);
-			Level.Physics(character, reached);
-		}
-	}
+	static void Play(float seconds) { Scene.Run(seconds); }
 
 	static Vector3 At { get { return character.transform.position; } }
 
