@@ -67,9 +67,9 @@ public class PauseMenuButton : MonoBehaviour
 		scale.x = defaultScale*1.3f;
 		scale.y = defaultScale*1.3f;
 		transform.localScale = scale;
+		yield return new WaitForSeconds(Time.deltaTime);
 		levelAttributes.VolMusic = PlayerPrefs.GetInt("VolMusic");
 		levelAttributes.VolSound = PlayerPrefs.GetInt("VolSound");
-		yield return new WaitForSeconds(Time.deltaTime);
 		Time.timeScale = timeScale;
 		levelAttributes.Paused = false;
 		Destroy(ScreenObject);
