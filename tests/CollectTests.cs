@@ -84,6 +84,7 @@ public class CollectTests
 	{
 		Scene.New("Level_01");
 		Collider player = Walker();
+		Scene.Make("SpawnPoint", go => { });
 		SmoothFollow camera = Scene.Add<SmoothFollow>("MainCamera");
 		AudioClip creak = new AudioClip();
 		door Make(bool locked) => Scene.Make("Door", go =>
