@@ -244,7 +244,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Transform transform;
-		public float distance;
 	}
 
 	/// <summary>An unrotated perspective camera looking along +z, 60 degrees high, aspect Screen.width/height.</summary>
@@ -292,7 +291,6 @@ namespace UnityEngine
 				{
 					best = t;
 					hitInfo.transform = go.transform;
-					hitInfo.distance = t;
 				}
 			}
 			return hitInfo.transform != null;
