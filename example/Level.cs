@@ -66,7 +66,7 @@ public static class Level
 
 	/// <summary>
 	/// Plays physics for one step: the character stands on the ground at y 0 (isGrounded and a
-	/// contact with the nearest module), and each ground module it reaches gets OnTriggerEnter once.
+	/// contact with the nearest module), and each ground module it reaches gets OnTriggerEnter once per entry.
 	/// </summary>
 	public static void Physics(GameObject character, HashSet<GameObject> reached)
 	{
@@ -79,7 +79,9 @@ public static class Level
 				float dx = Mathf.Abs(go.transform.position.x - p.x);
 				if (under == null || dx < Mathf.Abs(under.transform.position.x - p.x))
 					under = go;
-				if (dx <= 10 && p.y < 10 && reached.Add(go))
+				if (dx > 10)
+					reached.Remove(go);
+				else if (p.y < 10 && reached.Add(go))
 					go.SendMessage("OnTriggerEnter", controller);
 			}
 		controller.isGrounded = p.y <= 0 && under != null;

@@ -75,10 +75,10 @@ public class module : MonoBehaviour
 		Character.transform.position.x - transform.position.x ) ;
 		
 		// Ground segments are destroyed beyond 65 units from the character, backgrounds beyond
-		// 120.
+		// 120. Door modules stay, to be moved ahead again.
 		if ( Distance <= 65  == false )
 		if ( transform.position.y == 0 )
-		if ( gameObject.tag != "BGModule" )
+		if ( gameObject.tag != "BGModule" && !ThisIsDoorModule )
 		{
 		Destroy( gameObject, 0 ) ;
 			}
@@ -108,7 +108,8 @@ public class module : MonoBehaviour
 		Character = GameObject.Find( "Character" ) ;
 
 
-		// Spawned lets each segment spawn its successor only once.
+		// Spawned lets each segment spawn its successor only once; a door module moved ahead
+		// spawns again.
 		if ( Spawned == false )
 		if ( hit.gameObject.tag == "Player" )
 		{
@@ -157,6 +158,7 @@ public class module : MonoBehaviour
 				cameraDistance = 21 ;
 				
 				DoorModule.transform.position = SpawnCoord + new Vector3( 20, 0, 0 ) ;
+				DoorModule.GetComponent<module>().Spawned = false;
 				
 				DoorModuleNumber++;
 				}

@@ -99,12 +99,12 @@ public class RunTests
 	}
 
 	[Fact]
-	public void TheTrackSpawnsACycleAndSpeedsUpAfterIt()
+	public void TheTrackSpawnsTwoCyclesAndSpeedsUpAfterEach()
 	{
 		Start();
 		List<string> spawned = new List<string>();
 		GameObject door = GameObject.Find("Module101");
-		for (int i = 0; i < 1500; i++)
+		for (int i = 0; i < 4000; i++)
 		{
 			Play(0.02f);
 			foreach (GameObject go in GameObject.FindGameObjectsWithTag("Untagged").Concat(new[] { door }))
@@ -112,14 +112,20 @@ public class RunTests
 					spawned.Add(go.name + go.transform.position.x);
 			if (i == 1200)
 				Assert.Equal(0.8075f, Time.timeScale, 4);
+			if (i == 1500)
+				Assert.Equal(0.9075f, Time.timeScale, 4);
 		}
-		Assert.Equal(new[] { "Module0", "EasyModule(Clone)20", "Module10160", "AirStartModule(Clone)100", "AirModule(Clone)140", "AirEndModule(Clone)160", "EasyModule(Clone)180" }, spawned);
-		Assert.Equal(0.9075f, Time.timeScale, 4);
-		Assert.Equal(5, module.groundLevelCount);
-		Assert.Equal(5, module.airLevelCount);
-		Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("Untagged"), go => go.GetComponent<module>() != null && go.transform.position.x < At.x - 65);
+		Assert.Equal(new[] { "Module0", "EasyModule(Clone)20", "Module10160", "AirStartModule(Clone)100", "AirModule(Clone)140", "AirEndModule(Clone)160",
+			"EasyModule(Clone)180", "EasyModule(Clone)200", "EasyModule(Clone)220", "EasyModule(Clone)240", "EasyModule(Clone)260", "Module101300",
+			"AirStartModule(Clone)340", "AirModule(Clone)380", "AirModule(Clone)400", "AirModule(Clone)420", "AirModule(Clone)440", "AirModule(Clone)460",
+			"AirEndModule(Clone)480", "EasyModule(Clone)500" }, spawned);
+		Assert.Equal(1.0075f, Time.timeScale, 4);
+		Assert.Equal(9, module.groundLevelCount);
+		Assert.Equal(9, module.airLevelCount);
+		Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("Untagged"), go => go.GetComponent<module>() != null && go != door && go.transform.position.x < At.x - 65);
 		float[] backgrounds = GameObject.FindGameObjectsWithTag("BGModule").Select(go => go.transform.position.x).Where(x => x > 0).ToArray();
-		Assert.Equal(new float[] { 50, 90, 130, 170, 210 }, backgrounds);
+		Assert.Equal(new float[] { 370, 410, 450, 490, 530 }, backgrounds);
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Theory]
