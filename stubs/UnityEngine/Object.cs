@@ -18,6 +18,13 @@ namespace UnityEngine
 
 		internal static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
+		/// <summary>As in Unity, reaching into a destroyed object throws MissingReferenceException.</summary>
+		internal void Alive()
+		{
+			if (destroyed)
+				throw new MissingReferenceException("The " + GetType().Name + " " + name + " has been destroyed but is still used.");
+		}
+
 		public static bool operator ==(Object a, Object b)
 		{
 			if (IsNull(a) || IsNull(b))
@@ -66,7 +73,7 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public Transform transform { get { return ownTransform; } }
+		public Transform transform { get { Alive(); return ownTransform; } }
 
 		public GameObject gameObject { get { return this; } }
 
@@ -91,6 +98,7 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type)
 		{
+			Alive();
 			foreach (Component c in components)
 				if (type.IsInstanceOfType(c))
 					return c;
@@ -162,12 +170,12 @@ namespace UnityEngine
 		internal GameObject owner;
 
 		public GameObject gameObject { get { return owner; } }
-		public Transform transform { get { return owner.transform; } }
+		public Transform transform { get { Alive(); return owner.transform; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
-		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
+		public Component GetComponent(Type type) { Alive(); return owner.GetComponent(type); }
+		public T GetComponent<T>() where T : Component { Alive(); return owner.GetComponent<T>(); }
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 
@@ -309,6 +317,11 @@ namespace UnityEngine
 	public sealed class AddComponentMenu : Attribute
 	{
 		public AddComponentMenu(string menuName) { }
+	}
+
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message) : base(message) { }
 	}
 
 	public class YieldInstruction { }
