@@ -30,6 +30,7 @@ public class levelAttributes : MonoBehaviour{
  [NonSerialized]
  public static int score;
  private int controlScore;
+ private float zeroX;
  [NonSerialized]
  public static int coins;
  [NonSerialized]
@@ -143,6 +144,8 @@ public class levelAttributes : MonoBehaviour{
   module.step = CountStep;
 
   ZeroPoint = GameObject.Find("SpawnPoint");
+  // A checkpoint destroys this spawn point, so the score keeps its x.
+  zeroX = ZeroPoint.transform.position.x;
   // The score baseline starts at the spawn point's rounded x and later holds the last score.
   controlScore = (int)Mathf.Round(ZeroPoint.transform.position.x);
   //Score Multiplier
@@ -155,9 +158,9 @@ public class levelAttributes : MonoBehaviour{
  public virtual void Update (){
 
   //Calculating Score
-  if ((Character.transform.position.x - ZeroPoint.transform.position.x) * ScoreMultiplier + additionalScore > controlScore){
-   if (Mathf.Round(Character.transform.position.x - ZeroPoint.transform.position.x) > 0)
-    score = (int)(Mathf.Round(Character.transform.position.x - ZeroPoint.transform.position.x) * ScoreMultiplier + additionalScore);
+  if ((Character.transform.position.x - zeroX) * ScoreMultiplier + additionalScore > controlScore){
+   if (Mathf.Round(Character.transform.position.x - zeroX) > 0)
+    score = (int)(Mathf.Round(Character.transform.position.x - zeroX) * ScoreMultiplier + additionalScore);
    else score = 0;
    controlScore = score;
   }
@@ -206,11 +209,13 @@ public class levelAttributes : MonoBehaviour{
   print (""+minutes+"."+seconds);
   if (hit.gameObject.tag == "Player" && !finalLevel){
    reachedEnd = true;
-   // The end-of-level bonus is added before the wait, so it is part of the saved TransferScore.
+   // The end-of-level bonus is added before the wait, so it is part of the saved TransferScore;
+   // controlScore takes it too, so Update does not count it away.
    if (PlayerPrefs.GetInt("Upgrade5") == 2)
     score += 200;
    if (PlayerPrefs.GetInt("Upgrade5") == 3)
     score += 500;
+   controlScore = score;
    yield return new WaitForSeconds(1.2f);
 
    //Creating the name of the next level
@@ -224,7 +229,7 @@ public class levelAttributes : MonoBehaviour{
     NextLevel = "0"+NextLevel;
    NextLevel = "Level_"+NextLevel;
 
-   PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + coins );
+   PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + coins - TransferCoins );
    PlayerPrefs.SetInt("TransferScore", score+TransferScore );
    // This is the full coin count, because coins already began at TransferCoins.
    PlayerPrefs.SetInt("TransferCoins", coins);
@@ -247,7 +252,7 @@ public class levelAttributes : MonoBehaviour{
   FinishScreen = true;
   levelFinished = true;
   //Save Stuff
-  PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + coins );
+  PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + coins - TransferCoins );
   // Final score = distance score + coins + score carried from earlier levels.
   PlayerPrefs.SetInt("CurrentScore", score+coins+TransferScore);
   if (PlayerPrefs.GetInt("HighScore") < score+coins+TransferScore){

@@ -180,6 +180,10 @@ public class DeviceTests
 		Assert.True(flag.AnimatedMesh.animation.IsPlaying("flag_idle"));
 		flag.SendMessage("OnTriggerEnter", hero.collider);
 		Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), go => go.name == "SpawnPoint");
+		hero.transform.position = new Vector3(50, 0, 0);
+		Scene.Run(0.02f);
+		Assert.Equal(Mathf.Round(hero.transform.position.x), levelAttributes.score);
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]

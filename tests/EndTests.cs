@@ -73,7 +73,9 @@ public class EndTests
 		levelAttributes.coins = 7;
 		Player.health.health = 3;
 		Player.health.StartCoroutine(Player.health.Damage(1));
-		int score = levelAttributes.score;
+		hero.transform.position = new Vector3(18.4f, 0, 0);
+		Engine.Frame(0);
+		Assert.Equal(18, levelAttributes.score);
 		Attributes.SendMessage("OnTriggerEnter", hero.collider);
 		Assert.True(levelAttributes.reachedEnd);
 		Scene.Run(1.46f);
@@ -82,15 +84,20 @@ public class EndTests
 		Assert.Equal("loading", Application.loadedLevelName);
 		Assert.Equal("Level_02", PlayerPrefs.GetString("levelToLoad"));
 		Assert.Equal(107, PlayerPrefs.GetInt("Coins"));
-		Assert.Equal(score + 500, PlayerPrefs.GetInt("TransferScore"));
+		Assert.Equal(518, PlayerPrefs.GetInt("TransferScore"));
 
 		Application.LoadLevel("Level_02");
 		Engine.Frame(0);
-		Level.Build();
+		Scene.Character = Level.Build();
 		Engine.Frame(0.02f);
-		Assert.Equal(score + 500, levelAttributes.TransferScore);
+		Assert.Equal(518, levelAttributes.TransferScore);
 		Assert.Equal(7, levelAttributes.coins);
 		Assert.Equal(2, Player.CurHealth());
+		levelAttributes.coins += 6;
+		Attributes.SendMessage("OnTriggerEnter", Scene.Character.collider);
+		Scene.Run(1.5f);
+		Assert.Equal(113, PlayerPrefs.GetInt("Coins"));
+		Assert.Equal(13, PlayerPrefs.GetInt("TransferCoins"));
 	}
 
 	[Fact]
@@ -105,11 +112,12 @@ public class EndTests
 		Scene.Run(5);
 		levelAttributes.coins = 7;
 		levelAttributes.TransferScore = 40;
+		levelAttributes.TransferCoins = 3;
 		int score = levelAttributes.score;
 		Attributes.SendMessage("OnTriggerEnter", hero.collider);
 		Engine.Frame(0.02f);
 		Assert.Equal(1, Time.timeScale);
-		Assert.Equal(107, PlayerPrefs.GetInt("Coins"));
+		Assert.Equal(104, PlayerPrefs.GetInt("Coins"));
 		Assert.Equal(score + 47, PlayerPrefs.GetInt("CurrentScore"));
 		Assert.Equal(score + 47, PlayerPrefs.GetInt("HighScore"));
 		Engine.Frame(0.02f);
