@@ -5,6 +5,10 @@ using Boo.Lang.Runtime;
 public class Button_Pause : MonoBehaviour {
 	private float defaultScale;
 	
+	public virtual void Start () {
+		defaultScale = transform.localScale.x;
+	}
+	
 	public virtual void OnMouseOver () {
 		float b = (defaultScale * 1.1f);
 		Vector3 a = transform.localScale;

@@ -19,10 +19,12 @@ public class Upgrade_Info : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// The texts change only when ListInt is above 0; otherwise the last values stay.
+		// The texts change only when ListInt is above 0; otherwise the last values stay. A maxed
+		// Upgrade6 is past the price table, so the price is read only within it, as Button_Buy does.
 		if (ListOfUpgrades.ListInt > 0)
 		{
-			PriceTxt = RuntimeServices.op_Addition((object)ListOfUpgrades.UpgradePrices[ListOfUpgrades.ListInt], string.Empty);
+			if (ListOfUpgrades.ListInt < ListOfUpgrades.UpgradePrices.Length)
+				PriceTxt = RuntimeServices.op_Addition((object)ListOfUpgrades.UpgradePrices[ListOfUpgrades.ListInt], string.Empty);
 			TitleTxt = RuntimeServices.op_Addition(ListOfUpgrades.UpgradeNames[ListOfUpgrades.SelectedUpgrade], string.Empty);
 			DescriptionTxt = RuntimeServices.op_Addition(ListOfUpgrades.UpgradeInfo[ListOfUpgrades.ListDescriptionInt], string.Empty);
 		}

@@ -55,8 +55,8 @@ public class shop : MonoBehaviour
 	{
 		if ( enterShop )
 			{
-				// Stored volumes are divided by 4 while inside the shop; OnTriggerExit restores
-				// the undivided values.
+				// Stored volumes are divided by 4 while inside the shop; OnTriggerExit ends this and
+				// restores the undivided values.
 				levelAttributes.VolMusic = PlayerPrefs.GetInt( "VolMusic" ) / 4f;
 				levelAttributes.VolSound = PlayerPrefs.GetInt( "VolSound" ) / 4f;
 
@@ -85,6 +85,7 @@ public class shop : MonoBehaviour
 
 	public virtual	void OnTriggerExit ()
 	{
+		enterShop = false;
 		levelAttributes.VolMusic = PlayerPrefs.GetInt( "VolMusic" );
 			levelAttributes.VolSound = PlayerPrefs.GetInt( "VolSound" );
 

@@ -77,8 +77,9 @@ public class BoosterTests
 		Assert.Null(GameObject.Find("ShopScreen(Clone)"));
 		Assert.Equal(1, PlatformerController.direction);
 		booth.SendMessage("OnTriggerExit", hero.collider);
-		Assert.Equal(1, levelAttributes.VolMusic);
 		Engine.Frame(0.02f);
+		Assert.Equal(1, levelAttributes.VolMusic);
+		Assert.Equal(1, levelAttributes.VolSound);
 		Assert.Equal(0, PlayerPrefs.GetInt("b2"));
 		Assert.Equal(1, PlayerPrefs.GetInt("b3"));
 		Assert.Equal(1.2f, levelAttributes.ScoreMultiplier, 4);

@@ -49,8 +49,12 @@ public class EndTests
 	public void ThePauseButtonPausesOnceAndNotAfterTheEnd()
 	{
 		Hero();
-		Button_Pause pause = Scene.Make("Pause", go => { go.AddComponent<Renderer>(); go.AddComponent<Button_Pause>(); }).GetComponent<Button_Pause>();
+		Button_Pause pause = Scene.Make("Pause", go => { go.AddComponent<Renderer>(); go.AddComponent<Button_Pause>(); go.transform.localScale = Vector3.one * 0.8f; }).GetComponent<Button_Pause>();
 		Scene.Run(4.5f);
+		pause.SendMessage("OnMouseOver");
+		Assert.Equal(0.88f, pause.transform.localScale.x, 4);
+		pause.SendMessage("OnMouseExit");
+		Assert.Equal(0.8f, pause.transform.localScale.y, 4);
 		pause.SendMessage("OnMouseDown");
 		Scene.Run(0.1f);
 		Assert.True(levelAttributes.Paused);

@@ -56,6 +56,13 @@ public class UpgradeTests
 		buy.SendMessage("OnMouseDown");
 		Assert.Equal(3, PlayerPrefs.GetInt("Upgrade1"));
 		Assert.Equal(100000, PlayerPrefs.GetInt("Coins"));
+		PlayerPrefs.SetInt("Upgrade6", 3);
+		Button_Upgrade multiplier = UpgradeButton(6);
+		Engine.Frame(0.02f);
+		multiplier.SendMessage("OnMouseDown");
+		Scene.Run(0.04f);
+		Assert.Equal("SCORE MULTIPLYER", Scene.Text(info.Title));
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
