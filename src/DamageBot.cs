@@ -48,7 +48,8 @@ public class DamageBot : MonoBehaviour
 		
 		if(health > 0)
 			animations.Damage();
-		else {
+		else if(alive) {
+			alive = false;
 			AudioSource.PlayClipAtPoint(Sound_death, transform.position,levelAttributes.VolSound);
 			// Runs on the animations component, where Death later destroys botRoot.
 			animations.StartCoroutine(animations.Death());

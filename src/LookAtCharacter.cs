@@ -15,6 +15,6 @@ public class LookAtCharacter : MonoBehaviour
 	public void Update () 
 	{	
 		characterPos = character.transform.position;
-		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(characterPos), Time.deltaTime*6);
+		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(characterPos - transform.position), Time.deltaTime*6);
 	}
 }

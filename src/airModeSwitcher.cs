@@ -20,15 +20,15 @@ public class airModeSwitcher : MonoBehaviour
     }
 
     /// <summary>
-    /// Fires once per zone: the first entering collider sets used, so later entries do nothing. Any
-    /// non-Player collider takes the else branch and switches the character to normal mode.
+    /// Fires once per zone: the first entering Player sets used, so later entries do nothing. Other
+    /// colliders are ignored; a zone without airMode switches the character to normal mode.
     /// </summary>
     public virtual void OnTriggerEnter(Collider hit)
     {
         // Looked up by name on every trigger; a scene without an object named "Character" makes
         // the GetComponent call below fail.
         Character = GameObject.Find("Character");
-        if (!used)
+        if (!used && ((Component)hit).gameObject.tag == "Player")
         {
             if (((Component)hit).gameObject.tag == "Player" && airMode)
             {

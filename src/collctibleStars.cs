@@ -23,6 +23,9 @@ public class collctibleStars : MonoBehaviour
         // "Level_Forest_Star_2"; StarID must be unique within a level.
         thisItemName = Application.loadedLevelName;
         thisItemName = "Level_" + thisItemName + "_Star_" + StarID;
+        // A star already collected in this level vanishes on load, so it counts once.
+        if (PlayerPrefs.GetInt(thisItemName) > 0)
+            UnityEngine.Object.Destroy(((Component)this).gameObject, 0);
     }
 
     public virtual void OnTriggerEnter(Collider hit)
@@ -38,7 +41,7 @@ public class collctibleStars : MonoBehaviour
                         ((Component)this).transform.position, Quaternion.Euler(0, 180, 0));
             UnityEngine.Object.Destroy(((Component)this).gameObject, 0);
             PlayerPrefs.SetInt(thisItemName, 1);
-            // Running total across all levels; a star recollected on replay adds to it again.
+            // Running total across all levels.
             PlayerPrefs.SetInt("AllStars",
                         ((int)PlayerPrefs.GetInt("AllStars")) + 1);
         }

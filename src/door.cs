@@ -51,6 +51,8 @@ public class door : MonoBehaviour {
         smoothFollow.Shake = true;
         yield return new WaitForSeconds(0.5f);
         smoothFollow.Shake = false;
+        while (animation.IsPlaying("open"))
+            yield return null;
         shake = false;
 	}
 }

@@ -25,7 +25,7 @@ public class enterYourName : MonoBehaviour
                 UserName = PlayerPrefs.GetString("UserName");
             else
             {
-                if ((object)PlayerPrefs.GetInt("PlayerID") != null)
+                if (PlayerPrefs.GetInt("PlayerID") != 0)
                     Application.LoadLevel("Menu_Main");
                 else
                     Application.LoadLevel("Menu_Register");

@@ -32,9 +32,11 @@ public class jumpPlatform : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// This runs for any collider that leaves, not only the player.
+	/// This runs only when the player leaves.
 	/// </summary>
 	IEnumerator OnTriggerExit (Collider hit) {
+		if(hit.gameObject.tag != "Player")
+			yield break;
 		(character.GetComponent(typeof(PlatformerController)) as PlatformerController).notInTrigger = true;
         (character.GetComponent(typeof(PlatformerController)) as PlatformerController).fallcoeff = 0.8f;
         (character.GetComponent(typeof(PlatformerController)) as PlatformerController).verticalForce = (character.GetComponent(typeof(PlatformerController)) as PlatformerController).verticalNormalForce;

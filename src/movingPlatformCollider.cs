@@ -6,7 +6,7 @@ public class movingPlatformCollider : MonoBehaviour {
 		// Parenting makes the player ride the platform; obstacle contact releases them.
 		if (other.gameObject.tag == "Player" && !obstacle.hitObstacle)
 			other.transform.parent = this.gameObject.transform;
-		else
+		else if (other.gameObject.tag == "Player")
 			other.transform.parent = null;
 	}
 	

@@ -25,12 +25,12 @@ public class Up_n_Down : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Rebasing posY on entry means the platform can sink a further depth below wherever it
-	/// currently sits.
+	/// posY is rebased on entry only when the platform is not below it, so an entry while it rises
+	/// back keeps its rest height.
 	/// </summary>
 	public virtual void OnTriggerEnter(Collider hit)
 	{
-		if (hit.gameObject.tag == Tag)
+		if (hit.gameObject.tag == Tag && transform.position.y >= posY)
 		{
 			posY = transform.position.y;
 		}

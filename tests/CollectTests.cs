@@ -44,11 +44,13 @@ public class CollectTests
 		PlayerPrefs.SetInt("AllStars", 4);
 		PlayerPrefs.SetInt("Upgrade1", 1);
 		Collider player = Walker();
+		PlayerPrefs.SetInt("Level_Level_01_Star_1", 1);
 		collctibleStars star = Pickup<collctibleStars>(s => { s.StarID = 2; s.fx_collect = fx; });
+		collctibleStars stored = Pickup<collctibleStars>(s => { s.StarID = 1; s.fx_collect = fx; });
 		collectibleUpgrade owned = Pickup<collectibleUpgrade>(u => { u.UpgradeNumber = 1; u.fx_collect = fx; });
 		collectibleUpgrade bubble = Pickup<collectibleUpgrade>(u => { u.UpgradeNumber = 3; u.fx_collect = fx; u.ToolTip = Engine.Prefab("Tip"); });
 		Engine.Frame(0.02f);
-		Assert.True(owned == null);
+		Assert.True(owned == null && stored == null);
 		star.SendMessage("OnTriggerEnter", player);
 		bubble.SendMessage("OnTriggerEnter", player);
 		Engine.Frame(0.02f);

@@ -82,6 +82,9 @@ public class DeviceTests
 		Assert.InRange(lift.transform.position.y, 1.89f, 2);
 		Assert.Equal(lift.transform.position.y - 4, rider.transform.position.y, 3);
 		lift.SendMessage("OnTriggerExit", rider.collider);
+		Scene.Run(0.2f);
+		lift.SendMessage("OnTriggerEnter", rider.collider);
+		lift.SendMessage("OnTriggerExit", rider.collider);
 		Scene.Run(1);
 		Assert.InRange(lift.transform.position.y, 4, 4.1f);
 		Assert.Null(rider.transform.parent);

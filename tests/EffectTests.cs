@@ -104,7 +104,7 @@ public class EffectTests
 		GameObject particles = Scene.Add<follow_character_particles>("Dust", f => { f.xoffset = 1; f.yoffset = -1; f.zoffset = 3; f.ZeroPos = true; f.LifeTime = 1; }).gameObject;
 		follower bird = Scene.Add<follower>("Bird", f => f.offset = new Vector3(0, 2, 0));
 		HeartsDisplay heart = Scene.Make("Heart", go => { go.AddComponent<Renderer>(); go.AddComponent<HeartsDisplay>(); }).GetComponent<HeartsDisplay>();
-		LookAtCharacter eye = Scene.Add<LookAtCharacter>("Eye");
+		LookAtCharacter eye = Level.Make("Eye", new Vector3(10, 0, 0), go => go.AddComponent<LookAtCharacter>()).GetComponent<LookAtCharacter>();
 		GameObject smoke = Scene.Add<kill_particles>("Smoke", k => k.LifeTime = 0.5f).gameObject;
 		hero.AddComponent<Health>();
 		Scene.Run(0.5f);
@@ -113,7 +113,9 @@ public class EffectTests
 		Assert.True(particles != null && smoke != null);
 		Scene.Run(0.52f);
 		Assert.True(particles == null && smoke == null);
-		Assert.Equal(Quaternion.LookRotation(hero.transform.position).y, eye.transform.rotation.y, 2);
+		Quaternion look = Quaternion.LookRotation(hero.transform.position - eye.transform.position);
+		Assert.Equal(look.x, eye.transform.rotation.x, 2);
+		Assert.Equal(look.y, eye.transform.rotation.y, 2);
 	}
 
 	[Fact]

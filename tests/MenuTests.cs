@@ -115,7 +115,13 @@ public class MenuTests
 	{
 		Scene.New("Menu_UserNew");
 		PlayerPrefs.SetInt("NotFirstRUN", 1);
-		PlayerPrefs.SetString("UserName", "Bo");
+		NameScreen();
+		Engine.Frame(0.02f);
+		Assert.Equal("Menu_Register", Application.loadedLevelName);
+
+		Scene.New("Menu_UserNew");
+		PlayerPrefs.SetInt("NotFirstRUN", 1);
+		PlayerPrefs.SetInt("PlayerID", 7);
 		NameScreen();
 		Engine.Frame(0.02f);
 		Assert.Equal("Menu_Main", Application.loadedLevelName);

@@ -169,6 +169,8 @@ public class RunTests
 		airModeSwitcher ground = Scene.Add<airModeSwitcher>("Ground");
 		Play(3.5f);
 		Time.timeScale = 1;
+		air.SendMessage("OnTriggerEnter", Scene.Make("Rock", go => go.AddComponent<BoxCollider>()).collider);
+		Assert.False(PlatformerController.airMode);
 		air.SendMessage("OnTriggerEnter", character.GetComponent<Collider>());
 		Assert.True(PlatformerController.airMode);
 		Assert.NotNull(GameObject.Find("Bubble(Clone)"));
