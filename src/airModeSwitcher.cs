@@ -30,7 +30,7 @@ public class airModeSwitcher : MonoBehaviour
         Character = GameObject.Find("Character");
         if (!used && ((Component)hit).gameObject.tag == "Player")
         {
-            if (((Component)hit).gameObject.tag == "Player" && airMode)
+            if (airMode)
             {
                 ((PlatformerController)Character.GetComponent(typeof(PlatformerController)))
                         .SwithModeAir();
