@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 14-15: the booster shop and boosters at work.</summary>
+/// <summary>The booster shop and boosters at work.</summary>
 public class BoosterTests
 {
 	static GameObject Child(GameObject parent, string name, System.Action<GameObject> setup)

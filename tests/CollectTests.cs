@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 10-12: collecting, enemies, hazards and death.</summary>
+/// <summary>Collecting, enemies, hazards and death.</summary>
 public class CollectTests
 {
 	static GameObject fx { get { return Engine.Prefab("fx"); } }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 13: level devices.</summary>
+/// <summary>Level devices.</summary>
 public class DeviceTests
 {
 	static GameObject fx { get { return Engine.Prefab("fx"); } }

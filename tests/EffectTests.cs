@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 19-20: touch input and effects.</summary>
+/// <summary>Touch input and effects.</summary>
 public class EffectTests
 {
 	[Fact]

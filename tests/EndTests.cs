@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 16-18: pause, level end, score screen.</summary>
+/// <summary>Pause, level end, score screen.</summary>
 public class EndTests
 {
 	static levelAttributes Attributes { get { return GameObject.Find("levelAttributes").GetComponent<levelAttributes>(); } }

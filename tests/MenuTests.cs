@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1-5: splash, new player, menu navigation, options and volume, profile displays.</summary>
+/// <summary>Splash, new player, menu navigation, options and volume, profile displays.</summary>
 public class MenuTests
 {
 	static Splash_Screen Splash(bool skipable = true, bool fadeOutOnly = false)

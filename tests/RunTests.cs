@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 7-9: running, the endless track, flying.</summary>
+/// <summary>Running, the endless track, flying.</summary>
 public class RunTests
 {
 	static GameObject character { get { return Scene.Character; } }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 6: choosing and buying upgrades.</summary>
+/// <summary>Choosing and buying upgrades.</summary>
 public class UpgradeTests
 {
 	static GameObject Texts(string name) { return Scene.Make(name, go => go.AddComponent<TextMesh>()); }
