@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class Button_Buy : MonoBehaviour {
@@ -19,7 +18,7 @@ public class Button_Buy : MonoBehaviour {
 		else
 			Enabled = false;
 		// Level 3 is the cap. The key is "Upgrade" plus the number, e.g. "Upgrade2".
-		if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", ListOfUpgrades.SelectedUpgrade)) == 3)
+		if (PlayerPrefs.GetInt("Upgrade" + ListOfUpgrades.SelectedUpgrade) == 3)
 			MaxLevel = true;
 		else
 			MaxLevel = false;
@@ -87,7 +86,7 @@ public class Button_Buy : MonoBehaviour {
 	public virtual void OnMouseDown () {
 		if (!MaxLevel && Enabled)
 		{
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("Upgrade", ListOfUpgrades.SelectedUpgrade), PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", ListOfUpgrades.SelectedUpgrade)) + 1);
+			PlayerPrefs.SetInt("Upgrade" + ListOfUpgrades.SelectedUpgrade, PlayerPrefs.GetInt("Upgrade" + ListOfUpgrades.SelectedUpgrade) + 1);
 			// ListInt is refreshed only in ListOfUpgrades.Update, so on this click it still points
 			// at the price of the level being bought.
 			PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") - ListOfUpgrades.UpgradePrices[ListOfUpgrades.ListInt]);

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -87,7 +86,7 @@ public class Button_BuyBooster : MonoBehaviour
 		if (Enabled)
 		{
 			// The booster count is saved under "b" plus the tab index, so tab 2 uses key "b2".
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("b", booster_tab.ActiveTab), PlayerPrefs.GetInt(RuntimeServices.op_Addition("b", booster_tab.ActiveTab)) + 1);
+			PlayerPrefs.SetInt("b" + booster_tab.ActiveTab, PlayerPrefs.GetInt("b" + booster_tab.ActiveTab) + 1);
 			// Price is read after the check in Update, so coins can only go below the price if it
 			// changes between frames.
 			PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") - shop.BoosterPrice[booster_tab.ActiveTab]);

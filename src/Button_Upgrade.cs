@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class Button_Upgrade : MonoBehaviour {
@@ -15,7 +14,7 @@ public class Button_Upgrade : MonoBehaviour {
 	public virtual void Start () {
 		// A level above 0 means unlocked. Locked buttons lose the upgrade icon and marker, and
 		// unlocked ones lose the lock.
-		if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", UpgradeNumber)) > 0)
+		if (PlayerPrefs.GetInt("Upgrade" + UpgradeNumber) > 0)
 		{
 			UpgradeUnocked = true;
 			Destroy(LockIcon, 0f);
@@ -34,12 +33,12 @@ public class Button_Upgrade : MonoBehaviour {
 	public virtual void Update () {
 		// The price index is 2*(n-1)+level; upgrade 3 at level 1 reads index 5, which is 2000. The
 		// level below 3 check keeps the index at or under 12.
-		if (UpgradeUnocked && (PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", UpgradeNumber)) < 3) && (ListOfUpgrades.UpgradePrices[(2 * (UpgradeNumber - 1)) + PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", UpgradeNumber))] > PlayerPrefs.GetInt("Coins")))
+		if (UpgradeUnocked && (PlayerPrefs.GetInt("Upgrade" + UpgradeNumber) < 3) && (ListOfUpgrades.UpgradePrices[(2 * (UpgradeNumber - 1)) + PlayerPrefs.GetInt("Upgrade" + UpgradeNumber)] > PlayerPrefs.GetInt("Coins")))
 			Destroy(AvailableMarker, 0f);
 		if (UpgradeMaxed)
 			Destroy(AvailableMarker, 0f);
 		// The UpgradeMaxed guard makes the switch to the max look and "MAX" text happen once.
-		if ((PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", UpgradeNumber)) == 3) && !UpgradeMaxed)
+		if ((PlayerPrefs.GetInt("Upgrade" + UpgradeNumber) == 3) && !UpgradeMaxed)
 		{
 			UpgradeMaxed = true;
 			renderer.material.mainTextureOffset = new Vector2(0.375f,1);

@@ -1,7 +1,5 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 using System.Collections;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class ListOfUpgrades : MonoBehaviour {
@@ -31,8 +29,8 @@ public class ListOfUpgrades : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		ListInt = (2 * (SelectedUpgrade - 1)) + PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", SelectedUpgrade));
-		ListDescriptionInt = (3 * (SelectedUpgrade - 1)) + PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", SelectedUpgrade));
+		ListInt = (2 * (SelectedUpgrade - 1)) + PlayerPrefs.GetInt("Upgrade" + SelectedUpgrade);
+		ListDescriptionInt = (3 * (SelectedUpgrade - 1)) + PlayerPrefs.GetInt("Upgrade" + SelectedUpgrade);
 		// With SelectedUpgrade 0, the base is -2 or -3, so both indices are clamped to 0.
 		if (ListInt < 0)
 			ListInt = 0;
@@ -50,16 +48,16 @@ public class ListOfUpgrades : MonoBehaviour {
 		AvailableCounter = 1;
 		while (AvailableCounter < 7)
 		{
-			if ((PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", AvailableCounter)) > 0) && (PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", AvailableCounter)) < 3))
+			if ((PlayerPrefs.GetInt("Upgrade" + AvailableCounter) > 0) && (PlayerPrefs.GetInt("Upgrade" + AvailableCounter) < 3))
 			{
-				int PriceToAdd = UpgradePrices[(2 * (AvailableCounter - 1)) + PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", AvailableCounter))];
+				int PriceToAdd = UpgradePrices[(2 * (AvailableCounter - 1)) + PlayerPrefs.GetInt("Upgrade" + AvailableCounter)];
 				PriceArray.Add(PriceToAdd);
 			}
 			AvailableCounter++;
 		}
 		PriceArray.Sort();
 		PriceArray.Pop();
-		int ArrayFirst = RuntimeServices.UnboxInt32(PriceArray[0]);
+		int ArrayFirst = (int)PriceArray[0];
 		// Coins must be strictly above that price, whereas Button_Buy accepts equal.
 		if (PlayerPrefs.GetInt("Coins") > ArrayFirst && ArrayFirst != 0)
 			AvailableUpgrades = true;

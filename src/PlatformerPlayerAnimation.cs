@@ -1,8 +1,5 @@
 using System;
-using System.Runtime.CompilerServices;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 /// <summary>
 /// Picks hero animations each frame from the controller's ground or flying state, and plays
 /// one-shot clips and effects when jump, land, damage and walk events arrive.

@@ -1,8 +1,5 @@
 using System;
-using System.Runtime.CompilerServices;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 [RequireComponent(typeof(Health))]
 [RequireComponent(typeof(PlatformerController))]

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -31,7 +30,7 @@ public class Upgrade_Bar : MonoBehaviour
 		// Speed 0 freezes the clip so the time set below decides the frame.
 		animation["upgrade_progress"].speed = 0f;
 		animation["upgrade_progress"].time = CurrentTime;
-		if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", ListOfUpgrades.SelectedUpgrade)) == 0)
+		if (PlayerPrefs.GetInt("Upgrade" + ListOfUpgrades.SelectedUpgrade) == 0)
 		{
 			AnimTime = 0;
 			Bar.renderer.enabled = false;
@@ -44,16 +43,16 @@ public class Upgrade_Bar : MonoBehaviour
 			Fill1.renderer.enabled = true;
 			Fill2.renderer.enabled = true;
 		}
-		if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", ListOfUpgrades.SelectedUpgrade)) == 1)
+		if (PlayerPrefs.GetInt("Upgrade" + ListOfUpgrades.SelectedUpgrade) == 1)
 		{
 			AnimTime = 0;
 		}
 		// Level 1 shows the start of the clip, level 2 half its length, level 3 its full length.
-		if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", ListOfUpgrades.SelectedUpgrade)) == 2)
+		if (PlayerPrefs.GetInt("Upgrade" + ListOfUpgrades.SelectedUpgrade) == 2)
 		{
 			AnimTime = animation["upgrade_progress"].length / 2;
 		}
-		if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", ListOfUpgrades.SelectedUpgrade)) == 3)
+		if (PlayerPrefs.GetInt("Upgrade" + ListOfUpgrades.SelectedUpgrade) == 3)
 		{
 			AnimTime = animation["upgrade_progress"].length;
 		}

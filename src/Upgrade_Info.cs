@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -24,12 +23,12 @@ public class Upgrade_Info : MonoBehaviour
 		if (ListOfUpgrades.ListInt > 0)
 		{
 			if (ListOfUpgrades.ListInt < ListOfUpgrades.UpgradePrices.Length)
-				PriceTxt = RuntimeServices.op_Addition((object)ListOfUpgrades.UpgradePrices[ListOfUpgrades.ListInt], string.Empty);
-			TitleTxt = RuntimeServices.op_Addition(ListOfUpgrades.UpgradeNames[ListOfUpgrades.SelectedUpgrade], string.Empty);
-			DescriptionTxt = RuntimeServices.op_Addition(ListOfUpgrades.UpgradeInfo[ListOfUpgrades.ListDescriptionInt], string.Empty);
+				PriceTxt = ListOfUpgrades.UpgradePrices[ListOfUpgrades.ListInt].ToString();
+			TitleTxt = ListOfUpgrades.UpgradeNames[ListOfUpgrades.SelectedUpgrade];
+			DescriptionTxt = ListOfUpgrades.UpgradeInfo[ListOfUpgrades.ListDescriptionInt];
 		}
 		// At level 3 the price is hidden, as nothing more can be bought.
-		if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("Upgrade", ListOfUpgrades.SelectedUpgrade)) == 3)
+		if (PlayerPrefs.GetInt("Upgrade" + ListOfUpgrades.SelectedUpgrade) == 3)
 		{
 			((TextMesh)Price.GetComponent(typeof(TextMesh))).text = string.Empty;
 			((TextMesh)Title.GetComponent(typeof(TextMesh))).text = TitleTxt;

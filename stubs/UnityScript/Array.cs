@@ -1,4 +1,4 @@
-// Replacement for the Boo / UnityScript runtime, which no registry serves: UnityScript's
+// Replacement for the UnityScript runtime, which no registry serves: UnityScript's
 // dynamic Array with the members that src/ calls (ListOfUpgrades).
 using System.Collections.Generic;
 
