@@ -38,20 +38,10 @@ public class Button_Buy : MonoBehaviour {
 		// At max level, hover and exit leave scale and texture unchanged.
 		if (!MaxLevel)
 		{
-			float b = (defaultScale * 1.1f);
-			Vector3 a = transform.localScale;
-			float f;
-			Vector3 e;
-			float d;
-			a.x = d = b;
-			Vector3 c;
-			transform.localScale = c = a;
-			f = (defaultScale * 1.1f);
-			e = transform.localScale;
-			float h1;
-			e.y = h1 = f;
-			Vector3 g;
-			transform.localScale = g = e;
+			Vector3 scale = transform.localScale;
+			scale.x = defaultScale * 1.1f;
+			scale.y = defaultScale * 1.1f;
+			transform.localScale = scale;
 			if (Enabled && !MaxLevel)
 				renderer.material.mainTextureOffset = new Vector2(0.125f,1);
 			if (GetComponent(typeof(Animation)) != null)
@@ -62,20 +52,10 @@ public class Button_Buy : MonoBehaviour {
 	public virtual void OnMouseExit () {
 		if (!MaxLevel)
 		{
-			float b = defaultScale;
-			Vector3 a = transform.localScale;
-			float f;
-			Vector3 e;
-			float d;
-			a.x = d = b;
-			Vector3 c;
-			transform.localScale = c = a;
-			f = defaultScale;
-			e = transform.localScale;
-			float h1;
-			e.y = h1 = f;
-			Vector3 g;
-			transform.localScale = g = e;
+			Vector3 scale = transform.localScale;
+			scale.x = defaultScale;
+			scale.y = defaultScale;
+			transform.localScale = scale;
 			if (Enabled && !MaxLevel)
 				renderer.material.mainTextureOffset = new Vector2(0,1);
 			if (GetComponent(typeof(Animation)) != null)

@@ -49,13 +49,10 @@ public class Button_BuyBooster : MonoBehaviour
 
 	public virtual void OnMouseOver()
 	{
-		Vector3 localScale = transform.localScale;
-		localScale.x = defaultScale * 1.1f;
-		transform.localScale = localScale;
-		float num = defaultScale * 1.1f;
-		Vector3 localScale2 = transform.localScale;
-		localScale2.y = num;
-		transform.localScale = localScale2;
+		Vector3 scale = transform.localScale;
+		scale.x = defaultScale * 1.1f;
+		scale.y = defaultScale * 1.1f;
+		transform.localScale = scale;
 		if (Enabled)
 		{
 			renderer.material.mainTextureOffset = new Vector2(0.125f, 1f);
@@ -64,13 +61,10 @@ public class Button_BuyBooster : MonoBehaviour
 
 	public virtual void OnMouseExit()
 	{
-		Vector3 localScale = transform.localScale;
-		localScale.x = defaultScale;
-		transform.localScale = localScale;
-		float num = defaultScale;
-		Vector3 localScale2 = transform.localScale;
-		localScale2.y = num;
-		transform.localScale = localScale2;
+		Vector3 scale = transform.localScale;
+		scale.x = defaultScale;
+		scale.y = defaultScale;
+		transform.localScale = scale;
 		if (Enabled && !MaxLevel)
 		{
 			renderer.material.mainTextureOffset = new Vector2(0f, 1f);

@@ -21,37 +21,28 @@ public class Button_CloseShop : MonoBehaviour
 
 	public virtual void OnMouseOver()
 	{
-		Vector3 localScale = transform.localScale;
-		localScale.x = defaultScale * 1.1f;
-		transform.localScale = localScale;
-		float num = defaultScale * 1.1f;
-		Vector3 localScale2 = transform.localScale;
-		localScale2.y = num;
-		transform.localScale = localScale2;
+		Vector3 scale = transform.localScale;
+		scale.x = defaultScale * 1.1f;
+		scale.y = defaultScale * 1.1f;
+		transform.localScale = scale;
 		renderer.material.mainTextureOffset = new Vector2(0.125f, 0f);
 	}
 
 	public virtual void OnMouseExit()
 	{
-		Vector3 localScale = transform.localScale;
-		localScale.x = defaultScale;
-		transform.localScale = localScale;
-		float num = defaultScale;
-		Vector3 localScale2 = transform.localScale;
-		localScale2.y = num;
-		transform.localScale = localScale2;
+		Vector3 scale = transform.localScale;
+		scale.x = defaultScale;
+		scale.y = defaultScale;
+		transform.localScale = scale;
 		renderer.material.mainTextureOffset = new Vector2(0f, 0f);
 	}
 
 	public virtual void OnMouseDown()
 	{
-		Vector3 localScale = transform.localScale;
-		localScale.x = defaultScale * 1.3f;
-		transform.localScale = localScale;
-		float num = defaultScale * 1.3f;
-		Vector3 localScale2 = transform.localScale;
-		localScale2.y = num;
-		transform.localScale = localScale2;
+		Vector3 scale = transform.localScale;
+		scale.x = defaultScale * 1.3f;
+		scale.y = defaultScale * 1.3f;
+		transform.localScale = scale;
 		// Resets the shop's animation clock and sets direction 1 before the screen is destroyed.
 		shop.animTime = 0;
 		shop.direction = 1;

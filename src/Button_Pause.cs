@@ -9,20 +9,10 @@ public class Button_Pause : MonoBehaviour {
 	}
 	
 	public virtual void OnMouseOver () {
-		float b = (defaultScale * 1.1f);
-		Vector3 a = transform.localScale;
-		float f;
-		Vector3 e;
-		float d;
-		a.x = d = b;
-		Vector3 c;
-		transform.localScale = c = a;
-		f = (defaultScale * 1.1f);
-		e = transform.localScale;
-		float h1;
-		e.y = h1 = f;
-		Vector3 g;
-		transform.localScale = g = e;
+		Vector3 scale = transform.localScale;
+		scale.x = defaultScale * 1.1f;
+		scale.y = defaultScale * 1.1f;
+		transform.localScale = scale;
 		// Hover shifts the texture by 0.125. Exit resets it to 0.
 		renderer.material.mainTextureOffset = new Vector2(0.125f,0);
 		if (GetComponent(typeof(Animation)) != null)
@@ -30,20 +20,10 @@ public class Button_Pause : MonoBehaviour {
 	}
 	
 	public virtual void OnMouseExit () {
-		float b = defaultScale;
-		Vector3 a = transform.localScale;
-		float f;
-		Vector3 e;
-		float d;
-		a.x = d = b;
-		Vector3 c;
-		transform.localScale = c = a;
-		f = defaultScale;
-		e = transform.localScale;
-		float h1;
-		e.y = h1 = f;
-		Vector3 g;
-		transform.localScale = g = e;
+		Vector3 scale = transform.localScale;
+		scale.x = defaultScale;
+		scale.y = defaultScale;
+		transform.localScale = scale;
 		renderer.material.mainTextureOffset = new Vector2(0,0);
 		if (GetComponent(typeof(Animation)) != null)
 			animation.Play("out");
