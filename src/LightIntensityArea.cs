@@ -46,11 +46,11 @@ public class LightIntensityArea : MonoBehaviour
 	{
 		if (AreaBrightness > 1)
 		{
-			Gizmos.color = new Color(NewColor.r, NewColor.g, NewColor.b, (Mathf.Abs(1 - AreaBrightness) * (float)0.8));
+			Gizmos.color = new Color(NewColor.r, NewColor.g, NewColor.b, (Mathf.Abs(1 - AreaBrightness) * 0.8f));
 		}
 		else
 		{
-			Gizmos.color = new Color((NewColor.r * (float)0.2), (NewColor.g * (float)0.2), (NewColor.b * (float)0.2), ((1 - AreaBrightness) * (float)0.8));
+			Gizmos.color = new Color((NewColor.r * 0.2f), (NewColor.g * 0.2f), (NewColor.b * 0.2f), ((1 - AreaBrightness) * 0.8f));
 		}
 
 		Gizmos.DrawCube(transform.position, new Vector3(transform.localScale.x, transform.localScale.y, transform.localScale.z));

@@ -28,7 +28,7 @@ public class PlatformerPlayerAnimation : MonoBehaviour
 
     public virtual void Start()
     {
-        this.@audio.volume = levelAttributes.VolSound;
+        this.audio.volume = levelAttributes.VolSound;
         this.animation.Stop();
         // Higher layers override lower ones, so death (3) beats damage and jumps (2), which beat
         // walk, idle and falls (1).

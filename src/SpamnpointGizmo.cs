@@ -9,7 +9,7 @@ public class SpamnpointGizmo : MonoBehaviour
 	/// </summary>
 	public virtual void OnDrawGizmos()
 	{
-		Gizmos.color = new Color(1, 1, 0, (float)0.5);
+		Gizmos.color = new Color(1, 1, 0, 0.5f);
 		Gizmos.DrawCube(transform.position, new Vector3(1, 1, 1));
 	}
 }

@@ -24,7 +24,7 @@ public class StartAnimationOnTrigger : MonoBehaviour
             this.animation.Play(AnimationName);
 
             // Sound only plays when an AudioSource is attached.
-            if ((AudioSource)gameObject.GetComponent(typeof(AudioSource)) != null)
+            if (gameObject.GetComponent(typeof(AudioSource)) != null)
                 this.audio.Play();
 
             if (destructable)

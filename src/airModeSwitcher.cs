@@ -26,7 +26,7 @@ public class airModeSwitcher : MonoBehaviour
         // Looked up by name on every trigger; a scene without an object named "Character" makes
         // the GetComponent call below fail.
         Character = GameObject.Find("Character");
-        if (!used && ((Component)hit).gameObject.tag == "Player")
+        if (!used && hit.gameObject.tag == "Player")
         {
             if (airMode)
             {
@@ -51,9 +51,7 @@ public class airModeSwitcher : MonoBehaviour
         Gizmos.color = new Color(0, 0, 1, 0.5f);
         // Draws a cube the size of local scale, so the gizmo matches the zone only when the parent
         // is unscaled.
-        Gizmos.DrawCube(transform.position, new Vector3(((Component)this).transform
-                                                    .localScale.x, ((Component)this).transform.localScale.y, 
-                                                    ((Component)this).transform.localScale.z));
+        Gizmos.DrawCube(transform.position, new Vector3(transform.localScale.x, transform.localScale.y, transform.localScale.z));
     }
 
     public virtual void Main()

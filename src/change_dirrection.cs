@@ -11,7 +11,7 @@ public class change_dirrection : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider hit)
     {
-        if (((Component)hit).gameObject.tag == "Player")
+        if (hit.gameObject.tag == "Player")
             Change = true;
     }
 
@@ -41,8 +41,8 @@ public class change_dirrection : MonoBehaviour
     {
         if (direction >= 0) Gizmos.color = new Color(1, 1, 0, 0.5f);
         else Gizmos.color = new Color(1, 0, 1, 0.5f);
-        Gizmos.DrawCube(((Component)this).transform.position, new Vector3(((Component)this).transform.lossyScale.x,
-                ((Component)this).transform.lossyScale.y, ((Component)this).transform.lossyScale.z));
+        Gizmos.DrawCube(transform.position, new Vector3(transform.lossyScale.x,
+                transform.lossyScale.y, transform.lossyScale.z));
     }
 
     public virtual void Main()

@@ -23,25 +23,25 @@ public class collctibleStars : MonoBehaviour
         thisItemName = "Level_" + thisItemName + "_Star_" + StarID;
         // A star already collected in this level vanishes on load, so it counts once.
         if (PlayerPrefs.GetInt(thisItemName) > 0)
-            UnityEngine.Object.Destroy(((Component)this).gameObject, 0);
+            UnityEngine.Object.Destroy(gameObject, 0);
     }
 
     public virtual void OnTriggerEnter(Collider hit)
     {
         // notCollected blocks a second count if the player touches the star again before Destroy
         // takes effect.
-        if (((Component)hit).gameObject.tag == "Player" && notCollected)
+        if (hit.gameObject.tag == "Player" && notCollected)
         {
             notCollected = false;
             AudioSource.PlayClipAtPoint(Sound_fx,
-                        ((Component)this).transform.position, levelAttributes.VolSound);
-            UnityEngine.Object.Instantiate(((GameObject)fx_collect),
-                        ((Component)this).transform.position, Quaternion.Euler(0, 180, 0));
-            UnityEngine.Object.Destroy(((Component)this).gameObject, 0);
+                        transform.position, levelAttributes.VolSound);
+            UnityEngine.Object.Instantiate(fx_collect,
+                        transform.position, Quaternion.Euler(0, 180, 0));
+            UnityEngine.Object.Destroy(gameObject, 0);
             PlayerPrefs.SetInt(thisItemName, 1);
             // Running total across all levels.
             PlayerPrefs.SetInt("AllStars",
-                        ((int)PlayerPrefs.GetInt("AllStars")) + 1);
+                        PlayerPrefs.GetInt("AllStars") + 1);
         }
     }
 

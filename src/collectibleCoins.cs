@@ -25,16 +25,16 @@ public class collectibleCoins : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider hit)
     {
-        if (((Component)hit).gameObject.tag == "Player" && notCollected)
+        if (hit.gameObject.tag == "Player" && notCollected)
         {
-            AudioSource.PlayClipAtPoint(Sound_collect, ((Component)this).transform.position, levelAttributes.VolSound);
+            AudioSource.PlayClipAtPoint(Sound_collect, transform.position, levelAttributes.VolSound);
             notCollected = false;
             levelAttributes.coins += Price;
-            ((Animation)this.GetComponent<Animation>()).Play("collected");
-            UnityEngine.Object.Instantiate(((GameObject)fx_collect), ((Component)this).transform.position, Quaternion.Euler(0, 180, 0));
+            this.GetComponent<Animation>().Play("collected");
+            UnityEngine.Object.Instantiate(fx_collect, transform.position, Quaternion.Euler(0, 180, 0));
             // One-second delay lets the "collected" animation play before the object goes;
             // notCollected stops double counting meanwhile.
-            UnityEngine.Object.Destroy(((Component)this).gameObject, 1);
+            UnityEngine.Object.Destroy(gameObject, 1);
         }
     }
     public virtual void Main()

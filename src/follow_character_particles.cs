@@ -21,7 +21,7 @@ public class follow_character_particles : MonoBehaviour
 
 	public bool Rotate;
 
-	private object objectRotation;
+	private Quaternion objectRotation;
 
 	public virtual void Start()
 	{
@@ -63,7 +63,7 @@ public class follow_character_particles : MonoBehaviour
 		if (Rotate)
 		{
 			objectRotation = Quaternion.Slerp(gameObject.transform.rotation, character.transform.rotation, Time.deltaTime * 5);
-			gameObject.transform.rotation = (Quaternion)objectRotation;
+			gameObject.transform.rotation = objectRotation;
 		}
 	}
 }

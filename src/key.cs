@@ -12,12 +12,12 @@ public class key : MonoBehaviour
     {
         // No collected flag, so repeated entries during the 0.1 s destroy delay play the sound and
         // effect again; setting HaveKey is harmless to repeat.
-        if (((Component)hit).gameObject.tag == "Player")
+        if (hit.gameObject.tag == "Player")
         {
-            AudioSource.PlayClipAtPoint(Sound_collect, ((Component)this).transform.position, levelAttributes.VolSound);
+            AudioSource.PlayClipAtPoint(Sound_collect, transform.position, levelAttributes.VolSound);
             levelAttributes.HaveKey = true;
-            UnityEngine.Object.Instantiate(((GameObject)fx_collect), ((Component)this).transform.position, Quaternion.Euler(0, 180, 0));
-            UnityEngine.Object.Destroy(((Component)this).gameObject, 0.1f);
+            UnityEngine.Object.Instantiate(fx_collect, transform.position, Quaternion.Euler(0, 180, 0));
+            UnityEngine.Object.Destroy(gameObject, 0.1f);
         }
     }
 

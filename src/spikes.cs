@@ -30,7 +30,7 @@ public class spikes : MonoBehaviour{
    Player.controller.OnSpikes(this);
    // Limits the hit effect to one spawn per 2 s.
    if (!cooldown){
-    Instantiate (fx, (Vector3) hit.transform.position, Quaternion.Euler (0, 180, 0));
+    Instantiate (fx, hit.transform.position, Quaternion.Euler (0, 180, 0));
     cooldown = true;
     StartCoroutine(CoolDown());
    }
