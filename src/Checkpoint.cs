@@ -24,9 +24,8 @@ public class Checkpoint : MonoBehaviour {
 			GameObject OldPoint = GameObject.Find("SpawnPoint"); // Deleting previous checkpoint
 			Destroy(OldPoint, 1);
 
-            var NewPos = new Vector3();
             // Z is forced to 0 to keep the respawn on the play plane.
-            NewPos = new Vector3(transform.position.x, transform.position.y, 0);
+            var NewPos = new Vector3(transform.position.x, transform.position.y, 0);
 
 			var SpawnPoint = (GameObject)Instantiate(NewPoint, NewPos, Quaternion.Euler(0, 180, 0)); // Spawning new checkpoint
 		    SpawnPoint.name = "SpawnPoint";

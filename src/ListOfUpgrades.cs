@@ -40,7 +40,7 @@ public class ListOfUpgrades : MonoBehaviour {
 	
 	public virtual IEnumerator GetAvailableUpgrades () {
 		// This scan runs at 0.2 s, before RemoveUpgradeMarker reads AvailableUpgrades at 0.3 s.
-		yield return new WaitForSeconds(0.200000f);
+		yield return new WaitForSeconds(0.2f);
 		AvailableUpgrades = false;
 		// Two large seeds keep the list non-empty. After Sort and Pop, index 0 is the cheapest
 		// in-progress price, or a seed when none are in progress.

@@ -468,14 +468,11 @@ public class PlatformerController : MonoBehaviour, IHealthListener
 	
 	public void  OnControllerColliderHit(ControllerColliderHit hit)
 	{
-		Vector3 normal;
-		GameObject go;
-		normal = hit.normal;
-		string d;
-		go = hit.gameObject;
-		d = go.tag;
+		Vector3 normal = hit.normal;
+		GameObject go = hit.gameObject;
+		string hitTag = go.tag;
 		
-		if (d=="Enemy")
+		if (hitTag=="Enemy")
 		{
 			BotCollider target = (BotCollider)go.GetComponent(typeof(BotCollider));
 		// Side hit: an enemy strictly ahead hurts the player unless canHurt is off, and one at
@@ -508,7 +505,7 @@ public class PlatformerController : MonoBehaviour, IHealthListener
 		}
 
 		// Any hit not tagged Ice, walls included, resets friction to 1.
-		if (d=="Ice")
+		if (hitTag=="Ice")
 		{
 		friction = 0.2F;
 		}

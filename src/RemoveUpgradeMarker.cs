@@ -11,7 +11,7 @@ public class RemoveUpgradeMarker : MonoBehaviour {
 	
 	public virtual IEnumerator Check () {
 		// The marker stays hidden until after the 0.2 s scan in ListOfUpgrades.
-		yield return new WaitForSeconds(0.300000f);
+		yield return new WaitForSeconds(0.3f);
 		if (ListOfUpgrades.AvailableUpgrades)
 			renderer.enabled = true;
 		else

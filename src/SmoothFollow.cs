@@ -70,7 +70,6 @@ public class SmoothFollow : MonoBehaviour
 			Vector3 delta = target.position - camera.ViewportToWorldPoint(new Vector3(0.5f, 0.33f, point.z));
 			Vector3 destination = transform.position + delta;
 			
-			PlatformerController cont = (PlatformerController)character.GetComponent(typeof(PlatformerController));
 			destination.x = destination.x+(PlatformerController.moveDirection.x*0.15f+xOffset);
 			// y is scaled by shift and then raised by 1.4; with shift 0.8, y = 10 becomes 9.4.
 			destination.y = destination.y*shift;

@@ -21,8 +21,7 @@ public class TextureRescale : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		var x = true;
-		if (RescaleX == x)
+		if (RescaleX)
 		{
 			CurentScaleX = transform.localScale.x / ScaleCoeff;
 		}
@@ -31,7 +30,7 @@ public class TextureRescale : MonoBehaviour
 			CurentScaleX = 1;
 		}
 
-		if (RescaleY == x)
+		if (RescaleY)
 		{
 			CurentScaleY = transform.localScale.y / ScaleCoeff;
 		}

@@ -24,10 +24,9 @@ public class boostObject : MonoBehaviour
 		{
 			if (transform.position.y < 2)
 			{
-				var y = transform.position.y + 1 * Time.deltaTime;
-				var tempVec3 = transform.position;
-				tempVec3.y = y;
-				transform.position = tempVec3;
+				Vector3 pos = transform.position;
+				pos.y += Time.deltaTime;
+				transform.position = pos;
 			}
 		}
 
@@ -35,21 +34,16 @@ public class boostObject : MonoBehaviour
 		{
 			if (transform.position.x < -466)
 			{
-				var z = -3;
-				var tempVec3 = transform.position;
-				tempVec3.z = z;
-				transform.position = tempVec3;
-				var x = transform.position.x + Time.deltaTime * 75;
-				tempVec3 = transform.position;
-				tempVec3.x = x;
-				transform.position = tempVec3;
+				Vector3 pos = transform.position;
+				pos.z = -3;
+				pos.x += Time.deltaTime * 75;
+				transform.position = pos;
 			}
 			else
 			{
-				var z = 0;
-				var tempVec3 = transform.position;
-				tempVec3.z = z;
-				transform.position = tempVec3;
+				Vector3 pos = transform.position;
+				pos.z = 0;
+				transform.position = pos;
 				((PlatformerController)Character.GetComponent(typeof(PlatformerController))).enabled = true;
 				UnityEngine.Object.Destroy(gameObject, 0);
 			}

@@ -50,7 +50,7 @@ public class deathObject : MonoBehaviour {
 			(hit.gameObject.GetComponent(typeof(Health)) as Health).StartCoroutine((hit.gameObject.GetComponent(typeof(Health)) as Health).Damage(1));
 			// cooldown limits the effect to one spawn every 2 s; CoolDown clears it.
 			if(cooldown == false) {
-			var explosion = (Instantiate(fx, hit.transform.position, Quaternion.Euler(0,180,0))) as GameObject;
+			Instantiate(fx, hit.transform.position, Quaternion.Euler(0,180,0));
 			cooldown = true;
 			StartCoroutine(CoolDown());
 			}

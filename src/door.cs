@@ -23,7 +23,7 @@ public class door : MonoBehaviour {
 			var animationLenght = Lock.animation["lock"].length;
 			// The lock is destroyed only after its "lock" clip has finished.
 			Destroy(Lock,animationLenght);
-			var explosion = Instantiate(KeyFX,Lock.transform.position, Quaternion.Euler(90,0,0));
+			Instantiate(KeyFX,Lock.transform.position, Quaternion.Euler(90,0,0));
 			animation.Play("open");
 			levelAttributes.HaveKey = false;
 			closed = false;

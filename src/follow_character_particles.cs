@@ -38,26 +38,15 @@ public class follow_character_particles : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		gameObject.transform.position = character.transform.position;
-		var x = gameObject.transform.position.x + xoffset;
-		var tempVec3 = gameObject.transform.position;
-		tempVec3.x = x;
-		gameObject.transform.position = tempVec3;
-		var y = gameObject.transform.position.y + yoffset;
-		tempVec3 = gameObject.transform.position;
-		tempVec3.y = y;
-		gameObject.transform.position = tempVec3;
-		var z = gameObject.transform.position.z + zoffset;
-		tempVec3 = gameObject.transform.position;
-		tempVec3.z = z;
-		gameObject.transform.position = tempVec3;
+		Vector3 pos = character.transform.position;
+		pos.x += xoffset;
+		pos.y += yoffset;
+		pos.z += zoffset;
 		if (ZeroPos)
 		{
-			z = 0;
-			tempVec3 = gameObject.transform.position;
-			tempVec3.z = z;
-			gameObject.transform.position = tempVec3;
+			pos.z = 0;
 		}
+		gameObject.transform.position = pos;
 
 		// Slerp at deltaTime*5 lets the rotation lag slightly behind the character.
 		if (Rotate)

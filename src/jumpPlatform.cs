@@ -40,7 +40,7 @@ public class jumpPlatform : MonoBehaviour {
 		(character.GetComponent(typeof(PlatformerController)) as PlatformerController).notInTrigger = true;
         (character.GetComponent(typeof(PlatformerController)) as PlatformerController).fallcoeff = 0.8f;
         (character.GetComponent(typeof(PlatformerController)) as PlatformerController).verticalForce = (character.GetComponent(typeof(PlatformerController)) as PlatformerController).verticalNormalForce;
-        var explosion = Instantiate(fx, transform.position, Quaternion.Euler(0,180,0));
+        Instantiate(fx, transform.position, Quaternion.Euler(0,180,0));
         // Double jump comes back after force/10 seconds, so a force of 6 gives 0.6 s.
         yield return new WaitForSeconds(force/10);
         (character.GetComponent(typeof(PlatformerController)) as PlatformerController).dblJumped = false;

@@ -219,10 +219,9 @@ public class levelAttributes : MonoBehaviour{
    yield return new WaitForSeconds(1.2f);
 
    //Creating the name of the next level
-   string NextLevel = null;
    // The scene must be named "Level_" plus an integer or int.Parse throws. Example: Level_09
    // becomes Level_10, and Level_03 becomes Level_04.
-   NextLevel = Application.loadedLevelName;
+   string NextLevel = Application.loadedLevelName;
    NextLevel = NextLevel.Replace("Level_", string.Empty);
    NextLevel = ((int.Parse(NextLevel)+1)+"");
    if (int.Parse(NextLevel) < 10)
@@ -264,8 +263,7 @@ public class levelAttributes : MonoBehaviour{
   PlayerPrefs.SetInt("TransferCoins", 0);
 
   Instantiate(ScoreScreen, transform.position, Quaternion.Euler(0, 0, 0));
-  GameObject ScreenObject = null;
-  ScreenObject = GameObject.Find("Character");
+  GameObject ScreenObject = GameObject.Find("Character");
   if (ScreenObject == null){
    print("shit happens");
    Instantiate(ScoreScreen, transform.position, Quaternion.Euler(0, 0, 0));

@@ -13,8 +13,7 @@ public class loading : MonoBehaviour
 	{
 		// Undo any speed-up from the previous run first; WaitForSeconds below counts scaled time.
 		Time.timeScale = 1;
-		string levelToLoad = null;
-		levelToLoad = PlayerPrefs.GetString("levelToLoad");
+		string levelToLoad = PlayerPrefs.GetString("levelToLoad");
 		if (levelToLoad == ( "Level_04" ))
 						{
 							levelToLoad = "Level_02";

@@ -37,9 +37,8 @@ public class Obstacle_destructable : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerStay(Collider hit)
 	{
-		var CloseControl = true;
 		Controller = (PlatformerController)hit.gameObject.GetComponent(typeof(PlatformerController));
-		if ((Controller != null) && (((PlatformerController)hit.gameObject.GetComponent(typeof(PlatformerController))).dblJumped == CloseControl))
+		if ((Controller != null) && (((PlatformerController)hit.gameObject.GetComponent(typeof(PlatformerController))).dblJumped))
 		{
 			if (CorrectEnter)
 			{

@@ -42,10 +42,9 @@ public class Up_n_Down : MonoBehaviour
 		{
 			if (transform.position.y > (posY - depth))
 			{
-				var y = transform.position.y - Speed * Time.deltaTime;
-				var tempVec3 = transform.position;
-				tempVec3.y = y;
-				transform.position = tempVec3;
+				Vector3 pos = transform.position;
+				pos.y -= Speed * Time.deltaTime;
+				transform.position = pos;
 			}
 		}
 
@@ -53,10 +52,9 @@ public class Up_n_Down : MonoBehaviour
 		{
 			if (transform.position.y < posY)
 			{
-				var y = transform.position.y + Speed * Time.deltaTime;
-				var tempVec3 = transform.position;
-				tempVec3.y = y;
-				transform.position = tempVec3;
+				Vector3 pos = transform.position;
+				pos.y += Speed * Time.deltaTime;
+				transform.position = pos;
 			}
 		}
 	}
