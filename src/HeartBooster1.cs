@@ -15,7 +15,7 @@ public class HeartBooster1 : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		if (!(Character.transform.position.x <= -600))
+		if (Character.transform.position.x > -600)
 		{
 			if (!shop.Booster1)
 			{

@@ -76,14 +76,14 @@ public class module : MonoBehaviour
 		
 		// Ground segments are destroyed beyond 65 units from the character, backgrounds beyond
 		// 120. Door modules stay, to be moved ahead again.
-		if ( Distance <= 65  == false )
+		if ( Distance > 65 )
 		if ( transform.position.y == 0 )
 		if ( gameObject.tag != "BGModule" && !ThisIsDoorModule )
 		{
 		Destroy( gameObject, 0 ) ;
 			}
 			
-			if ( Distance <= 120  == false )
+			if ( Distance > 120 )
 		if ( transform.position.y == 0 )
 		if ( gameObject.tag == "BGModule" )
 		{
@@ -146,7 +146,7 @@ public class module : MonoBehaviour
 			
 			// One cycle per SpawnCount: ground pieces, door, air start, air pieces, air end. With
 			// both counts 1: 0 ground, 1 door, 2 air start, 3 air, 4 air end, then reset to 0.
-			if ( SpawnCount >= groundLevelCount == false )
+			if ( SpawnCount < groundLevelCount )
 			{
 				cameraDistance = 21;
 				
@@ -178,8 +178,8 @@ public class module : MonoBehaviour
 			}
 			
 			
-			if ( SpawnCount <= groundLevelCount + 2 == false )
-			if ( SpawnCount >= ( groundLevelCount + airLevelCount + 2 ) == false )
+			if ( SpawnCount > groundLevelCount + 2 )
+			if ( SpawnCount < ( groundLevelCount + airLevelCount + 2 ) )
 			{
 				Instantiate ( SpawnThisAir, SpawnCoord, Quaternion.Euler ( 0, 0, 0 ));
 				}
@@ -191,13 +191,13 @@ public class module : MonoBehaviour
 				
 				// Checked before adding, so speed rises by 0.1 per finished cycle only while below
 				// MaxTimeScale.
-				if ( Time.timeScale >= MaxTimeScale != true )
+				if ( Time.timeScale < MaxTimeScale )
 			Time.timeScale += 0.1f ;
 				}
 			
 			SpawnCount++;
 			
-			if ( SpawnCount <= ( groundLevelCount + airLevelCount + 2 ) == false )
+			if ( SpawnCount > ( groundLevelCount + airLevelCount + 2 ) )
 			{
 				SpawnCount = 0;
 
@@ -228,7 +228,7 @@ public class module : MonoBehaviour
 	{
 			// A background is added only while the slot is within 81 units of the character; the
 			// slot then moves 40 on.
-			if ( Mathf.Abs( Character.transform.position.x - BgCoord.x ) >= 81  == false )
+			if ( Mathf.Abs( Character.transform.position.x - BgCoord.x ) < 81 )
 			{
 
 

@@ -119,7 +119,7 @@ public class PlatformerController : MonoBehaviour, IHealthListener
 		if(!airMode && !levelAttributes.levelFinished && !levelAttributes.reachedEnd)
 		{
 			
-		if(Mathf.Abs(moveDirection.x) > Mathf.Abs(0.4F) && Mathf.Abs(moveDirection.x) < Mathf.Abs(0.6F) && grounded)
+		if(Mathf.Abs(moveDirection.x) > 0.4F && Mathf.Abs(moveDirection.x) < 0.6F && grounded)
 		{
 				animations.StartWalk();
 		}
@@ -128,7 +128,7 @@ public class PlatformerController : MonoBehaviour, IHealthListener
 		{
 			// The landing animation plays only after fallcoeff has grown past 0.85, not on every
 			// grounded frame at 0.8.
-			if(!(fallcoeff <= Mathf.Abs(0.85F))) animations.DidLand();
+			if(fallcoeff > 0.85F) animations.DidLand();
 			jumped = false;
 			dblJumped = false;
 			grounded = true;
@@ -161,7 +161,7 @@ public class PlatformerController : MonoBehaviour, IHealthListener
 		if (Input.GetButtonDown("Jump") || touchJump == "touched") {
 			
 			if (jumped == false && !falling) {
-				if(Mathf.Abs(friction) < Mathf.Abs(1))
+				if(Mathf.Abs(friction) < 1)
 				{
 					friction = 0.4F;
 				}
@@ -234,7 +234,7 @@ public class PlatformerController : MonoBehaviour, IHealthListener
 		else
 		{
 			falling = true;
-			if(fallcoeff < Mathf.Abs(1.3F)) 
+			if(fallcoeff < 1.3F) 
 			{
 				// Fall speed grows 2% per frame from 0.8 and hits the 1.3 cap after about 25
 				// frames, giving -14.3 instead of -8.8.
@@ -293,14 +293,14 @@ public class PlatformerController : MonoBehaviour, IHealthListener
 		else if (!levelAttributes.levelFinished && !levelAttributes.reachedEnd)
 		{
 			
-		if(Mathf.Abs(moveDirection.x) > Mathf.Abs(0.4F) && Mathf.Abs(moveDirection.x) < Mathf.Abs(0.6F) && grounded)
+		if(Mathf.Abs(moveDirection.x) > 0.4F && Mathf.Abs(moveDirection.x) < 0.6F && grounded)
 		{
 				animations.StartWalk();
 		}
 
 		if (controller.isGrounded && groundCollision && notInTrigger) 
 		{
-			if(!(fallcoeff <= Mathf.Abs(0.85F))) animations.DidLand();
+			if(fallcoeff > 0.85F) animations.DidLand();
 			jumped = false;
 			dblJumped = false;
 			grounded = true;
@@ -369,7 +369,7 @@ public class PlatformerController : MonoBehaviour, IHealthListener
 		else
 		{
 			falling = true;
-			if(fallcoeff < Mathf.Abs(1.3F)) 
+			if(fallcoeff < 1.3F) 
 			{
 				fallcoeff *= 1.02F;
 			}
@@ -421,7 +421,7 @@ public class PlatformerController : MonoBehaviour, IHealthListener
 	
 	public void DoJump()
 	{
-		if(fallcoeff < Mathf.Abs(1.3F)) 
+		if(fallcoeff < 1.3F) 
 		{
 			fallcoeff *= 1+Time.deltaTime;
 		}

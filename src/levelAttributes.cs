@@ -175,7 +175,7 @@ public class levelAttributes : MonoBehaviour{
    StartCoroutine(FinishLevel());
 
   // Pausing is refused during the first 3.5 s after load and once the level is finished.
-  if (!levelFinished && Input.GetKeyDown (KeyCode.Escape) && !Paused && !(Time.timeSinceLevelLoad <= 3.5f)){
+  if (!levelFinished && Input.GetKeyDown (KeyCode.Escape) && !Paused && Time.timeSinceLevelLoad > 3.5f){
    Instantiate(PauseScreen, transform.position, Quaternion.Euler(0, 0, 0));
    Paused = true;
   }
@@ -284,7 +284,7 @@ public class levelAttributes : MonoBehaviour{
  }
 
  public virtual void DoPauseF(){
-  if (!levelFinished && !Paused && !(Time.timeSinceLevelLoad <= 3.5f)){
+  if (!levelFinished && !Paused && Time.timeSinceLevelLoad > 3.5f){
    Instantiate(PauseScreen, transform.position, Quaternion.Euler(0, 0, 0));
    Paused = true;
   }

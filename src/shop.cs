@@ -63,7 +63,7 @@ public class shop : MonoBehaviour
 
 				// animTime reaches 1 after 0.2 s of accumulated time and is clamped there.
 				animTime += Time.deltaTime * 5 ;
-				if ( animTime <= 1 == false )
+				if ( animTime > 1 )
 				animTime = 1 ;
 
 				PlatformerController.direction = Mathf.Lerp( PlatformerController.direction, direction, animTime ) ;
