@@ -66,9 +66,9 @@ public class Bot : MonoBehaviour, IHealthListener
 		// Swaps the endpoints so targetA is always the left one; goingLeft, goingRight and the
 		// bounds checks in Update depend on that order.
 		if(targetB.position.x < targetA.position.x) {
-			Transform raw = targetA;
+			Transform right = targetA;
 			targetA = targetB;
-			targetB = raw;
+			targetB = right;
 		}
 		((Health)gameObject.GetComponent(typeof(Health))).listener = this;
 	}
@@ -144,13 +144,13 @@ public class Bot : MonoBehaviour, IHealthListener
 	
 	public void OnInflictDamage (GameObject collider, GameObject target)
 	{
-		float raw = target.transform.position.x;
-		float coll = collider.transform.position.x;
+		float targetX = target.transform.position.x;
+		float colliderX = collider.transform.position.x;
 		// Attack1 plays when the target lies ahead of the heading (left while going left, right
 		// while going right); otherwise Attack2, including when curTarget is neither endpoint.
-		bool hit1 = goingLeft && coll > raw || goingRight && coll < raw;
+		bool targetAhead = goingLeft && colliderX > targetX || goingRight && colliderX < targetX;
 		
-		if(hit1)
+		if(targetAhead)
 			animations.StartCoroutine(animations.Attack1());
 		else
 			animations.StartCoroutine(animations.Attack2());

@@ -4,7 +4,7 @@ using UnityEngine;
 public class Button_Upgrade : MonoBehaviour {
 	public int UpgradeNumber = 1;
 	private float defaultScale;
-	private bool UpgradeUnocked;
+	private bool UpgradeUnlocked;
 	private bool UpgradeMaxed;
 	public GameObject LevelTxt;
 	public GameObject UpgradeIcon;
@@ -16,7 +16,7 @@ public class Button_Upgrade : MonoBehaviour {
 		// unlocked ones lose the lock.
 		if (PlayerPrefs.GetInt("Upgrade" + UpgradeNumber) > 0)
 		{
-			UpgradeUnocked = true;
+			UpgradeUnlocked = true;
 			Destroy(LockIcon, 0f);
 		}
 		else
@@ -26,14 +26,14 @@ public class Button_Upgrade : MonoBehaviour {
 		}
 		defaultScale = transform.localScale.x;
 		// Locked buttons use the 0.75 offset, the same look as a disabled Buy button.
-		if (!UpgradeUnocked)
+		if (!UpgradeUnlocked)
 			renderer.material.mainTextureOffset = new Vector2(0.75f,1);
 	}
 	
 	public virtual void Update () {
 		// The price index is 2*(n-1)+level; upgrade 3 at level 1 reads index 5, which is 2000. The
 		// level below 3 check keeps the index at or under 12.
-		if (UpgradeUnocked && (PlayerPrefs.GetInt("Upgrade" + UpgradeNumber) < 3) && (ListOfUpgrades.UpgradePrices[(2 * (UpgradeNumber - 1)) + PlayerPrefs.GetInt("Upgrade" + UpgradeNumber)] > PlayerPrefs.GetInt("Coins")))
+		if (UpgradeUnlocked && (PlayerPrefs.GetInt("Upgrade" + UpgradeNumber) < 3) && (ListOfUpgrades.UpgradePrices[(2 * (UpgradeNumber - 1)) + PlayerPrefs.GetInt("Upgrade" + UpgradeNumber)] > PlayerPrefs.GetInt("Coins")))
 			Destroy(AvailableMarker, 0f);
 		if (UpgradeMaxed)
 			Destroy(AvailableMarker, 0f);
@@ -51,7 +51,7 @@ public class Button_Upgrade : MonoBehaviour {
 		scale.x = defaultScale * 1.1f;
 		scale.y = defaultScale * 1.1f;
 		transform.localScale = scale;
-		if (UpgradeUnocked && !UpgradeMaxed)
+		if (UpgradeUnlocked && !UpgradeMaxed)
 			renderer.material.mainTextureOffset = new Vector2(0.125f,1);
 		if (GetComponent(typeof(Animation)) != null)
 			animation.Play("over");
@@ -62,7 +62,7 @@ public class Button_Upgrade : MonoBehaviour {
 		scale.x = defaultScale;
 		scale.y = defaultScale;
 		transform.localScale = scale;
-		if (UpgradeUnocked && !UpgradeMaxed)
+		if (UpgradeUnlocked && !UpgradeMaxed)
 			renderer.material.mainTextureOffset = new Vector2(0,1);
 		if (GetComponent(typeof(Animation)) != null)
 			animation.Play("out");
@@ -70,7 +70,7 @@ public class Button_Upgrade : MonoBehaviour {
 	
 	public virtual void OnMouseDown () {
 		// Selecting a locked upgrade sets 0, which keeps Button_Buy disabled.
-		if (UpgradeUnocked)
+		if (UpgradeUnlocked)
 			ListOfUpgrades.SelectedUpgrade = UpgradeNumber;
 		else
 			ListOfUpgrades.SelectedUpgrade = 0;

@@ -531,13 +531,13 @@ public class PlatformerController : MonoBehaviour, IHealthListener
 		canHurt = true;
 	}
 	
-	public void  SwithModeAir()
+	public void  SwitchModeAir()
 	{
 		airMode = true;
 		animations.Start();
 	}
 	
-	public void  SwithModeNormal()
+	public void  SwitchModeNormal()
 	{
 		airMode = false;
 		animations.Start();

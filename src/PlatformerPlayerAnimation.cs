@@ -193,10 +193,10 @@ public class PlatformerPlayerAnimation : MonoBehaviour
             this.animation.Play("jump2");
             this.animation.CrossFadeQueued("fly_down", 1.5f, QueueMode.PlayNow);
         }
-        Vector3 highJumPosition = this.transform.position;
+        Vector3 highJumpPosition = this.transform.position;
         // The high-jump effect spawns 1.5 units above the hero's origin.
-        highJumPosition.y += 1.5f;
-        UnityEngine.Object.Instantiate(fx_highJump, highJumPosition, Quaternion.Euler(90, 0, 0));
+        highJumpPosition.y += 1.5f;
+        UnityEngine.Object.Instantiate(fx_highJump, highJumpPosition, Quaternion.Euler(90, 0, 0));
     }
 
     public virtual void DidLand()

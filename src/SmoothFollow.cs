@@ -18,7 +18,7 @@ public class SmoothFollow : MonoBehaviour
 	
 	public bool Shake;
 	private GameObject character;
-	private Vector3 newPosHorisontal;
+	private Vector3 newPosHorizontal;
 	private Vector3 newPosVertical;
 	private float xOffset = 0;
 	
@@ -80,13 +80,13 @@ public class SmoothFollow : MonoBehaviour
 			// and 0.025 s so large drops are caught quickly; gaps up to 1 use 1.
 			if(Mathf.Abs(destination.y - transform.position.y) > 1) dampTimeCoef = 1/Mathf.Abs(destination.y - transform.position.y); else dampTimeCoef = 1;
 			
-			newPosHorisontal = Vector3.SmoothDamp(transform.position+shake, destination, ref velocity, 0.4f*dampTimeCoef);
+			newPosHorizontal = Vector3.SmoothDamp(transform.position+shake, destination, ref velocity, 0.4f*dampTimeCoef);
 			newPosVertical = Vector3.SmoothDamp(transform.position+shake, destination, ref velocity, 0.1f*dampTimeCoef);
 			
 			// x comes from the 0.4 s damp, y and z from the 0.1 s one, so vertical following is
 			// tighter than horizontal.
 			Vector3 pos = transform.position;
-			pos.x = newPosHorisontal.x;
+			pos.x = newPosHorizontal.x;
 			pos.y = newPosVertical.y;
 			pos.z = newPosVertical.z;
 			transform.position = pos;

@@ -15,8 +15,8 @@ public class TextureMove : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		float TexturOffsetHor = Time.time * SpeedHorizontal;
-		float TexturOffsetVer = Time.time * SpeedVertical;
-		renderer.material.mainTextureOffset = new Vector2(TexturOffsetHor, TexturOffsetVer);
+		float TextureOffsetHor = Time.time * SpeedHorizontal;
+		float TextureOffsetVer = Time.time * SpeedVertical;
+		renderer.material.mainTextureOffset = new Vector2(TextureOffsetHor, TextureOffsetVer);
 	}
 }

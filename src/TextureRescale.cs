@@ -11,9 +11,9 @@ public class TextureRescale : MonoBehaviour
 
 	public float ScaleCoeff = 1f;
 
-	private float CurentScaleX;
+	private float CurrentScaleX;
 
-	private float CurentScaleY;
+	private float CurrentScaleY;
 
 	/// <summary>
 	/// Scaling the tiling with the object keeps texel size constant. A localScale.x of 6 with
@@ -23,22 +23,22 @@ public class TextureRescale : MonoBehaviour
 	{
 		if (RescaleX)
 		{
-			CurentScaleX = transform.localScale.x / ScaleCoeff;
+			CurrentScaleX = transform.localScale.x / ScaleCoeff;
 		}
 		else
 		{
-			CurentScaleX = 1;
+			CurrentScaleX = 1;
 		}
 
 		if (RescaleY)
 		{
-			CurentScaleY = transform.localScale.y / ScaleCoeff;
+			CurrentScaleY = transform.localScale.y / ScaleCoeff;
 		}
 		else
 		{
-			CurentScaleY = 1;
+			CurrentScaleY = 1;
 		}
 
-		renderer.material.mainTextureScale = new Vector2(CurentScaleX, CurentScaleY);
+		renderer.material.mainTextureScale = new Vector2(CurrentScaleX, CurrentScaleY);
 	}
 }

@@ -31,7 +31,7 @@ public class airModeSwitcher : MonoBehaviour
             if (airMode)
             {
                 ((PlatformerController)Character.GetComponent(typeof(PlatformerController)))
-                        .SwithModeAir();
+                        .SwitchModeAir();
                 Instantiate(AeroBubblePrefab,
                             transform.position,
                             Quaternion.Euler(0, 0, 0));
@@ -40,7 +40,7 @@ public class airModeSwitcher : MonoBehaviour
             else
             {
                 ((PlatformerController)Character.GetComponent(typeof(PlatformerController)))
-                        .SwithModeNormal();
+                        .SwitchModeNormal();
                 used = true;
             }
         }

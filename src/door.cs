@@ -20,9 +20,9 @@ public class door : MonoBehaviour {
 			// from taking another key.
 			if(levelAttributes.HaveKey && closed == true && KeyLocked == true) {
 			Lock.animation.Play();
-			var animationLenght = Lock.animation["lock"].length;
+			var animationLength = Lock.animation["lock"].length;
 			// The lock is destroyed only after its "lock" clip has finished.
-			Destroy(Lock,animationLenght);
+			Destroy(Lock,animationLength);
 			Instantiate(KeyFX,Lock.transform.position, Quaternion.Euler(90,0,0));
 			animation.Play("open");
 			levelAttributes.HaveKey = false;

@@ -23,8 +23,8 @@ public class Liquid_fx : MonoBehaviour
 	{
 		float Xvalue = transform.localScale.x / 2;
 		float Yvalue = transform.localScale.y / 2;
-		float textureOffsetX = (Mathf.Cos(Time.time / 3) * speed + 1) * Xvalue;
-		float textureOffsetY = (Mathf.Sin(Time.time / 3) * speed + 1) * Yvalue;
-		renderer.material.mainTextureScale = new Vector2(textureOffsetX, textureOffsetY);
+		float textureScaleX = (Mathf.Cos(Time.time / 3) * speed + 1) * Xvalue;
+		float textureScaleY = (Mathf.Sin(Time.time / 3) * speed + 1) * Yvalue;
+		renderer.material.mainTextureScale = new Vector2(textureScaleX, textureScaleY);
 	}
 }
