@@ -271,7 +271,7 @@ public class PlatformerController : MonoBehaviour, IHealthListener
 			lookDirection = moveDirection;
 			// The small negative z keeps the look vector non-zero. Clearing x and z of the
 			// rotation leaves only the turn about y.
-			lookDirection.z = 0-(Mathf.Abs(lookDirection.x*0.4F))-0.01F;
+			lookDirection.z = -Mathf.Abs(lookDirection.x*0.4F)-0.01F;
 			Quaternion rot = Quaternion.Slerp(mesh.transform.rotation, Quaternion.LookRotation(lookDirection), Time.deltaTime * speed * 3);
 			rot.x = 0;
 			rot.z = 0;
@@ -382,7 +382,7 @@ public class PlatformerController : MonoBehaviour, IHealthListener
 			if((direction > 0 || direction < 0) && Player.CurHealth() > 0)
 		{
 			lookDirection = moveDirection;
-			lookDirection.z = 0-(Mathf.Abs(lookDirection.x*0.4F))-0.01F;
+			lookDirection.z = -Mathf.Abs(lookDirection.x*0.4F)-0.01F;
 			Quaternion rot = Quaternion.Slerp(mesh.transform.rotation, Quaternion.LookRotation(lookDirection), Time.deltaTime * speed * 1);
 			rot.x = 0;
 			rot.z = 0;
